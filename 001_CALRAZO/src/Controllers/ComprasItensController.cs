@@ -1,0 +1,185 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using DevExtreme.AspNet.Mvc;
+using DevExtreme.AspNet.Data;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Security.Claims;
+using System.Text.Json;
+using Dapper;
+using Dapper.Contrib.Extensions;
+using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+using CALRAZO.Models;
+using Microsoft.AspNetCore.Authorization;
+using JsonSerializer = System.Text.Json.JsonSerializer;
+
+namespace CALRAZO.Controllers
+{
+    public class ComprasItensController : BaseController
+    {
+        public ComprasItensController(IConfiguration Config) : base(Config)
+        {
+            _Menu = "MenuCompras";
+            _SubMenu = "Compras";
+        }
+
+        public IActionResult Show([FromQuery]long idCompras)
+        {
+            ViewBag.ViewBagGlobal = _ViewBagGlobal;
+            _Usuario = _Conexao.Get<Usuario>(this.User.FindFirst(ClaimTypes.Sid).Value);
+            _Empresa = _Conexao.Get<Empresa>(this.User.FindFirst(ClaimTypes.NameIdentifier).Value);
+            ViewBag.Empresa = JsonSerializer.Serialize(_Empresa);
+            ViewBag.Usuario = JsonSerializer.Serialize(_Usuario);
+            ViewBag.Menu = _Menu;
+            ViewBag.SubMenu = _Menu + _SubMenu;
+
+            // The NameIdentifier claim holds the company id and Sid the user id, as the lookups
+            // above use them.
+            Compra Compra = _Conexao.Query<Compra>("select * from compras where idempresas = @idempresas and id = @id",
+                            new { idempresas = this.User.FindFirst(ClaimTypes.NameIdentifier).Value, id = idCompras }).FirstOrDefault();
+
+            // A purchase that is missing or belongs to another company sends the user home rather
+            // than showing a view.
+            if (Compra is null || Compra.id == 0)
+            {
+                return Redirect("~/Home");
+            }
+
+            Compra.fornecedor = _Conexao.Get<CompraFornecedor>(Compra.idcomprasfornecedores);            
+
+            return View(Compra);
+        }
+
+
+
+        [HttpGet]
+        public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions, [FromQuery] long? idCompras = null)
+        {
+            // The company filter comes from the join on compras, so items of other companies are
+            // never listed. Without idCompras, every item of the company is returned.
+            if (idCompras.HasValue)
+            {
+                var e0 = await _Conexao.QueryAsync<Models.CompraItem>("select ci.* from comprasitens ci inner join compras c on c.id = ci.idcompras where c.idempresas = @idempresas and ci.idcompras = @idcompras",
+                    new { idempresas = this.User.FindFirst(ClaimTypes.NameIdentifier).Value, idcompras = idCompras });
+                return DataSourceLoader.Load((IQueryable<CompraItem>)e0.AsQueryable(), DTSLoadOptions);
+            }
+
+            var e1 = await _Conexao.QueryAsync<Models.CompraItem>("select ci.* from comprasitens ci inner join compras c on c.id = ci.idcompras where c.idempresas = @idempresas",
+                new { idempresas = this.User.FindFirst(ClaimTypes.NameIdentifier).Value });
+            return DataSourceLoader.Load((IQueryable<CompraItem>)e1.AsQueryable(), DTSLoadOptions);
+        }
+
+        /// <summary>
+        /// True only when the purchase id exists under the company held in the NameIdentifier
+        /// claim.
+        /// </summary>
+        private async Task<bool> CompraDaEmpresa(long idCompras)
+        {
+            return await _Conexao.ExecuteScalarAsync<int>("select count(*) from compras where idempresas = @idempresas and id = @id",
+                new { idempresas = this.User.FindFirst(ClaimTypes.NameIdentifier).Value, id = idCompras }) > 0;
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Post([FromForm] string Values)
+        {
+            try
+            {
+                CompraItem e = new CompraItem();
+
+                JsonConvert.PopulateObject(Values, e);
+
+                // The target purchase must belong to the signed-in company before anything is
+                // written. idcompras comes from client JSON, so it cannot be trusted as scoped.
+                if (!await CompraDaEmpresa(e.idcompras))
+                {
+                    return BadRequest("Erro de Inserção do Registro");
+                }
+                
+                await _Conexao.InsertAsync(e);
+
+                // The purchase total grows by the item's value. For example, a total of 100 with
+                // an item valued 25 becomes 125.
+                Compra c = _Conexao.Get<Compra>(e.idcompras);
+                c.valor += e.valor;
+
+                await _Conexao.UpdateAsync(c);
+                return Ok("Registro Inserido com Suscesso");
+
+            }
+            catch (Exception)
+            {
+                return BadRequest("Erro de Inserção do Registro");
+            }
+        }
+
+
+        [HttpPut]
+        public async Task<IActionResult> Put([FromForm] long Key, [FromForm] string Values)
+        {
+            try
+            {
+                Models.CompraItem Municipio = await _Conexao.GetAsync<Models.CompraItem>(Key);
+
+                // This checks that the stored item belongs to the caller's company before any
+                // client values are applied. A missing Key gives a null item, which throws here
+                // and ends in BadRequest.
+                if (!await CompraDaEmpresa(Municipio.idcompras))
+                {
+                    return BadRequest("Erro de Atualização do Registro");
+                }
+
+                JsonConvert.PopulateObject(Values, Municipio);
+
+                // Values may carry a different idcompras, so ownership is checked again after
+                // populating. Without this check, an item could be moved into another company's
+                // purchase.
+                if (!await CompraDaEmpresa(Municipio.idcompras))
+                {
+                    return BadRequest("Erro de Atualização do Registro");
+                }
+
+                await _Conexao.UpdateAsync(Municipio);
+
+                return Ok("Registro Atualizado com Sucesso");
+            }
+            catch
+            {
+                return BadRequest("Erro de Atualização do Registro");
+            }
+        }
+
+
+        [HttpDelete]
+        public async Task<ActionResult> Delete([FromForm] long Key)
+        {
+            try
+            {
+                // The item is read before deletion so that its valor and idcompras are still known
+                // for adjusting the total afterwards.
+                Models.CompraItem model = await _Conexao.GetAsync<Models.CompraItem>(Key);
+
+                if (!await CompraDaEmpresa(model.idcompras))
+                {
+                    return BadRequest("Erro de Exclusão do Registro");
+                }
+
+                await _Conexao.DeleteAsync(model);
+
+                Compra c = _Conexao.Get<Compra>(model.idcompras);
+                // The total shrinks by the removed item's value. For example, 125 minus 25 leaves
+                // 100.
+                c.valor -= model.valor;
+                
+                await _Conexao.UpdateAsync(c);
+
+                return Ok("Registro Excluído com Sucesso");
+            }
+            catch
+            {
+                return BadRequest("Erro de Exclusão do Registro");
+            }
+        }
+    }    
+}

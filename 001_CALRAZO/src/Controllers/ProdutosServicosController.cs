@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using DevExtreme.AspNet.Data;
+using DevExtreme.AspNet.Mvc;
+using Dapper;
+using Dapper.Contrib.Extensions;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+
+using CALRAZO.Models;
+
+namespace CALRAZO.Controllers
+{
+    public class ProdutosServicosController : BaseController
+    {
+        public ProdutosServicosController(IConfiguration Config) : base(Config)
+        {
+            _Menu = "MenuCadastros";
+            _SubMenu = "ProdutosServicos";
+        }
+
+        [HttpGet]
+        public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions)
+        {
+            var Lista = await _Conexao.QueryAsync<ProdutoServico>("select * from produtosservicos where idempresas = @idempresas", new { idempresas = (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value});
+
+            return DataSourceLoader.Load(Lista.AsQueryable(), DTSLoadOptions);
+        }
+
+        [HttpGet]
+        public async Task<object> GetId([FromQuery] Int64 Id)
+        {
+            var Registro = await _Conexao.GetAsync<CALRAZO.Models.ProdutoServico>(Id);
+            if (Registro != null && Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return null;
+
+            return Registro;
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Post([FromForm] String Values)
+        {
+            try
+            {
+                var Registro = new CALRAZO.Models.ProdutoServico();
+                JsonConvert.PopulateObject(Values, Registro);
+                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+
+                await _Conexao.InsertAsync<CALRAZO.Models.ProdutoServico>(Registro);
+
+                return Ok("Registro Inserido com Suscesso");
+            }
+            catch(Exception)
+            {
+                return BadRequest("Erro de Inserção do Registro");
+            }
+        }
+
+        [HttpPut]
+        public async Task<IActionResult> Put([FromForm] Int64 Key, [FromForm] String Values)
+        {
+            try
+            {
+                var Registro = await _Conexao.GetAsync<CALRAZO.Models.ProdutoServico>(Key);
+                JsonConvert.PopulateObject(Values, Registro);
+                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+
+                await _Conexao.UpdateAsync<CALRAZO.Models.ProdutoServico>(Registro);
+
+                return Ok("Registro Atualizado com Sucesso");
+            }
+            catch
+            {
+                return BadRequest("Erro de Atualização do Registro");
+            }
+        }
+
+        [HttpDelete]
+        public async Task<ActionResult> Delete([FromForm] Int64 Key)
+        {
+            try
+            {
+                var Registro = await _Conexao.GetAsync<CALRAZO.Models.ProdutoServico>(Key);
+                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+
+                await _Conexao.DeleteAsync<CALRAZO.Models.ProdutoServico>(Registro);
+
+                return Ok("Registro Excluído com Sucesso");
+            }
+            catch
+            {
+                return BadRequest("Erro de Exclusão do Registro");
+            }
+        }
+    }
+}

@@ -40,7 +40,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 9 "/Views/ComprasProdutos/Index.cshtml"
-    using CALRAZO.Services;
     
     #line default
     #line hidden
@@ -60,22 +59,18 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 13 "/Views/ComprasProdutos/Index.cshtml"
-    using DevExpress.XtraReports.Web.Extensions;
     
     #line default
     #line hidden
     #line 14 "/Views/ComprasProdutos/Index.cshtml"
-    using DevExpress.XtraReports.Parameters;
     
     #line default
     #line hidden
     #line 15 "/Views/ComprasProdutos/Index.cshtml"
-    using DevExpress.Xpo;
     
     #line default
     #line hidden
     #line 16 "/Views/ComprasProdutos/Index.cshtml"
-    using DevExpress.Xpo.DB;
     
     #line default
     #line hidden

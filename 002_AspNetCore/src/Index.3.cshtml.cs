@@ -13,7 +13,6 @@ namespace AspNetCore
     using Microsoft.Extensions.Configuration;
     using DevExtreme.AspNet.Mvc;
     using DevExtreme.AspNet.Data;
-    using DevExpress.XtraReports.Web.ClientControls;
 
     #line 1 "H:\CALRAZO.Main.Cont\CALRAZO.Views\Views\MetodosPagamento\Index.cshtml"
     using System.Threading.Tasks;

@@ -2,6 +2,7 @@
 
 namespace AspNetCore
 {
+    using DevExtreme.AspNet.Mvc;
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"93856292fd5f554f8ef79091af100c205dacf57b", @"/Views/Clientes/Index.cshtml")]
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"568c5018c70d1830ac9a8500d22e0b6e924159fa", @"/Views/_ViewImports.cshtml")]
     public class Views_Clientes_Index : Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>

@@ -30,7 +30,6 @@ using DevExtreme.AspNet.Mvc;
 #line default
 #line hidden
 #line 1 "D:\t13.calrazo\Views\_ViewImports.cshtml"
-using DevExtreme.AspNet.Core;
 
 #line default
 #line hidden
@@ -40,7 +39,6 @@ using CALRAZO.Models;
 #line default
 #line hidden
 #line 3 "D:\t13.calrazo\Views\_ViewImports.cshtml"
-using CALRAZO.Views;
 
 #line default
 #line hidden

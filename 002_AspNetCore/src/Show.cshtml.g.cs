@@ -27,7 +27,6 @@ using CALRAZO.Models;
 #nullable disable
 #nullable restore
 #line 3 "C:\Users\Desenvolvedor\Google Drive\SOFTWARES\FIT TRACKING APP\CALRAZO\CALRAZO\_ViewImports.cshtml"
-using CALRAZO.Models.ViewModel;
 
 #line default
 #line hidden

@@ -32,17 +32,14 @@ using Microsoft.AspNetCore.Html;
 #line default
 #line hidden
 #line 10 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.AspNetCore.Reporting.QueryBuilder;
 
 #line default
 #line hidden
 #line 11 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.AspNetCore.Reporting.QueryBuilder.Native.Services;
 
 #line default
 #line hidden
 #line 12 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.DataProcessing;
 
 #line default
 #line hidden
@@ -52,42 +49,34 @@ using System.Net.Http;
 #line default
 #line hidden
 #line 14 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using CALRAZO.Models.CALRAZO;
 
 #line default
 #line hidden
 #line 15 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using CALRAZO.Views;
 
 #line default
 #line hidden
 #line 16 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using CALRAZO.Models.Basicos;
 
 #line default
 #line hidden
 #line 17 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.AspNetCore.Reporting.ReportDesigner;
 
 #line default
 #line hidden
 #line 18 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.XtraReports.Web.ReportDesigner;
 
 #line default
 #line hidden
 #line 19 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.XtraReports.Web.WebDocumentViewer;
 
 #line default
 #line hidden
 #line 20 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.AspNetCore.Reporting.WebDocumentViewer;
 
 #line default
 #line hidden
 #line 21 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\ProdutosServicos\Index.cshtml"
-using DevExpress.AspNetCore.Reporting.WebDocumentViewer.Native.Services;
 
 #line default
 #line hidden
@@ -107,22 +96,18 @@ using Microsoft.AspNetCore.Mvc.Razor;
 #line default
 #line hidden
 #line 12 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\_ViewImports.cshtml"
-using DevExtreme.AspNet.Core;
 
 #line default
 #line hidden
 #line 13 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\_ViewImports.cshtml"
-using DevExpress.XtraReports.Web.QueryBuilder;
 
 #line default
 #line hidden
 #line 14 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\_ViewImports.cshtml"
-using DevExpress.Data.Security;
 
 #line default
 #line hidden
 #line 15 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\_ViewImports.cshtml"
-using DevExpress.DataProcessing.UserDataStorage.Model;
 
 #line default
 #line hidden

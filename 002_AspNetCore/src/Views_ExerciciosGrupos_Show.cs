@@ -39,7 +39,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 7 "D:\Usuario\Desktop\EVVIZO\CALRAZO_01\CALRAZO.Views 1\Views\_ViewImports.cshtml"
-    using DevExpress.XtraReports.Web.Extensions;
     
     #line default
     #line hidden
@@ -49,7 +48,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 9 "D:\Usuario\Desktop\EVVIZO\CALRAZO_01\CALRAZO.Views 1\Views\_ViewImports.cshtml"
-    using CALRAZO.Funcoes;
     
     #line default
     #line hidden

@@ -11,7 +11,7 @@ namespace AspNetCore
     /// This page class renders nothing of its own. Its using and tag helper directives are shared
     /// by the views beneath it.
     /// </summary>
-    public class Views__ViewImports : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>
+    public partial class Views__ViewImports : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>
     {
         #pragma warning disable 1998
         /// <summary>

@@ -42,17 +42,14 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 14 "C:\Sources\BelteLin\Web\CALRAZO.Views\Views\_ViewImports.cshtml"
-    using DevExpress.AspNetCore.Reporting.ReportDesigner;
     
     #line default
     #line hidden
     #line 15 "C:\Sources\BelteLin\Web\CALRAZO.Views\Views\_ViewImports.cshtml"
-    using DevExpress.XtraReports.Web.ReportDesigner;
     
     #line default
     #line hidden
     #line 16 "C:\Sources\BelteLin\Web\CALRAZO.Views\Views\_ViewImports.cshtml"
-    using DevExpress.XtraReports.Web.QueryBuilder;
     
     #line default
     #line hidden
@@ -62,7 +59,7 @@ namespace AspNetCore
     #line default
     #line hidden
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"568c5018c70d1830ac9a8500d22e0b6e924159fa", @"/Views/_ViewImports.cshtml")]
-    public class Views__ViewImports
+    public partial class Views__ViewImports
     {
     }
 }

@@ -12,7 +12,6 @@ using DevExtreme.AspNet.Mvc;
 using Dapper.Contrib.Extensions;
 using Newtonsoft.Json;
 
-using CALRAZO.Dapper.DevExtreme;
 using CALRAZO.Models;
 
 namespace CALRAZO.Controllers

@@ -11,7 +11,6 @@ using DevExtreme.AspNet.Mvc;
 using Dapper.Contrib.Extensions;
 using Newtonsoft.Json;
 
-using CALRAZO.Dapper.DevExtreme;
 using CALRAZO.Models;
 
 

@@ -23,8 +23,6 @@ using MySql.Data;
 using MySql.Data.MySqlClient;
 
 
-using CALRAZO.Helpers;
-using CALRAZO.Security;
 using CALRAZO.Models;
 
 namespace CALRAZO.Controllers

@@ -21,8 +21,6 @@ using MySql.Data;
 using MySql.Data.MySqlClient;
 
 
-using CALRAZO.Helpers;
-using CALRAZO.Security;
 using CALRAZO.Models;
 
 namespace CALRAZO.Controllers

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
-using DevExpress.DataAccess.Sql;
 using DevExpress.DataAccess.Json;
 namespace CALRAZO.Reports
 {

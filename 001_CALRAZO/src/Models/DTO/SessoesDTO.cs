@@ -1,0 +1,7 @@
+namespace CALRAZO.Models.DTO
+{
+    public class SessoesDTO
+    {
+        public bool sessaoinicial { get; set; }
+    }
+}

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ComprasProdutos_Index), @"mvc.1.0.view", @"/Views/ComprasProdutos/Index.cshtml")]
 namespace AspNetCore
 {
     #line 1 "/Views/ComprasProdutos/Index.cshtml"

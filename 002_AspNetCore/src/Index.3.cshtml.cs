@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_MetodosPagamento_Index), @"mvc.1.0.view", @"/Views/MetodosPagamento/Index.cshtml")]
 #pragma warning disable 1591
 
 namespace AspNetCore

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ComprasItens_Show), @"mvc.1.0.view", @"/Views/ComprasItens/Show.cshtml")]
 #pragma checksum "/Views/ComprasItens/Show.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "5256a46a2b528e18d0dbd392034d1d4e48176045"
 namespace AspNetCore
 {

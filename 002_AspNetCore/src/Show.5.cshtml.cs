@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_DietasGrupos_Show), @"mvc.1.0.view", @"/Views/DietasGrupos/Show.cshtml")]
 #pragma warning disable 1591
 
 namespace AspNetCore

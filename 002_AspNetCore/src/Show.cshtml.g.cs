@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ClientesAgendamentos_Show), @"mvc.1.0.view", @"/Views/ClientesAgendamentos/Show.cshtml")]
 #pragma checksum "C:\Users\Desenvolvedor\Google Drive\SOFTWARES\FIT TRACKING APP\CALRAZO\CALRAZO\Views\ClientesAgendamentos\Show.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "e591d0f9bf931bcecaad77888436c688184b88f3"
 namespace AspNetCore
 {

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ClientesAgendamentos_Shown), @"mvc.1.0.view", @"/Views/ClientesAgendamentos/Shown.cshtml")]
 #pragma warning disable 1591
 
 namespace AspNetCore

@@ -128,6 +128,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #line hidden
 #line 19 "D:\Repositorio\CALRAZOLanvevel\CALRAZO.Views\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Http;
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ProdutosServicos_Index), @"mvc.1.0.view", @"/Views/ProdutosServicos/Index.cshtml")]
 
 #line default
 #line hidden
@@ -158,7 +159,7 @@ namespace AspNetCore
     const onInitNewRow = (e) => {
         e.data.id = 0;
         e.data.idempresas = pEmpresa.id;
-        e.data.contabilizasessoes = 0;
+        e.data.contabilizarsessoes = 0;
         e.data.nrsessoes = null;
     }
 

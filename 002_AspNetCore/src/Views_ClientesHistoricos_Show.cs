@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ClientesHistoricos_Show), @"mvc.1.0.view", @"/Views/ClientesHistoricos/Show.cshtml")]
 namespace AspNetCore
 {
     using System;

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_ExerciciosGrupos_Show), @"mvc.1.0.view", @"/Views/ExerciciosGrupos/Show.cshtml")]
 #pragma warning disable 1591
 
 namespace AspNetCore

@@ -58,6 +58,7 @@ namespace CALRAZO.Controllers
                     var claims = new[]
                     {
                         new Claim(ClaimTypes.PrimarySid, u.id.ToString()),
+                        new Claim(ClaimTypes.Sid, u.id.ToString()),
                         new Claim(ClaimTypes.Name, u.nome.ToString()),
                         new Claim(ClaimTypes.NameIdentifier, u.idempresas.ToString()),
                         new Claim(ClaimTypes.SerialNumber, u.token.ToString()),

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 
 namespace CALRAZO.Tests;
 
@@ -17,6 +18,10 @@ public class ContaTests(Site site)
 
         var inicio = await sessao.Texto("/Home/Index");
         Assert.Contains("MenuCadastrosClientes", inicio);
+        var arquivos = Regex.Matches(inicio, "<link rel=\"stylesheet\" href=\"([^\"]+)\"|<script src=\"([^\"]+)\"").Select(m => m.Groups[1].Value + m.Groups[2].Value).ToList();
+        Assert.Contains("/lib/jszip/jszip.min.js", arquivos);
+        foreach (var arquivo in arquivos)
+            Assert.True((await sessao.Cliente.GetAsync(arquivo)).IsSuccessStatusCode, arquivo);
         Assert.Contains("Sem autoriza", await sessao.Texto("/Account/SemAutorizacao"));
 
         var sair = await sessao.Cliente.GetAsync("/Account/Logout");

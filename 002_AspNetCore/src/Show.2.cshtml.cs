@@ -171,7 +171,7 @@ using DevExtreme.AspNet.Mvc;
                                       // These three values replace the "R$ 0,00" placeholders in
                                       // the cards, and each following literal closes the
                                       // formatarMoeda call opened by the one before it.
-                                      Write(Convert.ToDouble(data.valorPago));
+                                      Write(Convert.ToDouble(data.valorPago).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 #line default
 #line hidden
@@ -179,7 +179,7 @@ using DevExtreme.AspNet.Mvc;
                 WriteLiteral("));\r\n        $(\"#valorDevido\").text(formatarMoeda(");
 #nullable restore
 #line 103 "/Views/ClientesFinanceiro/Show.cshtml"
-                                        Write(Convert.ToDouble(data.valorDevido));
+                                        Write(Convert.ToDouble(data.valorDevido).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 #line default
 #line hidden
@@ -187,7 +187,7 @@ using DevExtreme.AspNet.Mvc;
                 WriteLiteral("));\r\n        $(\"#valorSaldo\").text(formatarMoeda(");
 #nullable restore
 #line 104 "/Views/ClientesFinanceiro/Show.cshtml"
-                                       Write(Convert.ToDouble(data.valorSaldo));
+                                       Write(Convert.ToDouble(data.valorSaldo).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 #line default
 #line hidden

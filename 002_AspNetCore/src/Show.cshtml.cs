@@ -142,17 +142,18 @@ using CALRAZO;
     const onValueChangedValor = (e) => {
         editorValor.setValue(e.value);
         valorSetado = e.value;
+        onValueChangedDesconto({ value: editorDesconto.editorElement.dxNumberBox('instance').option(""value"") });
     }
 
     const onValueChangedDesconto = (e) => {
         editorDesconto.setValue(e.value);
 
-        var valorFinal =  eval(Number.parseFloat(valorSetado) - Number.parseFloat(e.value))
+        var valorFinal =  eval(Number.parseFloat(valorSetado || 0) - Number.parseFloat(e.value || 0))
 
         editorValorFinal");
             // The final price is written both to the number box widget and to the form value, so
-            // what is shown and what gets posted agree. It is recalculated only when the discount
-            // changes. For example, a price of 150.00 with a discount of 20.00 gives 130.00.
+            // what is shown and what gets posted agree. It is recalculated when the discount or the
+            // price changes. For example, a price of 150.00 with a discount of 20.00 gives 130.00.
             WriteLiteral(@".editorElement.dxNumberBox('instance').option(""value"", valorFinal);
         editorValorFinal.setValue(valorFinal);
     }
@@ -160,6 +161,7 @@ using CALRAZO;
     const onEditorPrepared = (e) => {
         if (e.parentType === 'dataRow' && e.dataField === 'valor') {
             editorValor = e;
+            valorSetado = e.value;
         }
         else if (e.parentType === 'dataRow' && e.dataField === 'valorfinal') {
             editorValorFinal = e;

@@ -57,10 +57,10 @@ using DevExtreme.AspNet.Mvc;
             }
             );
             // The discount is a fixed amount subtracted from valorSetado, for example 150.00 -
-            // 20.00 = 130.00 in valorfinal. valorSetado only changes in onValueChangedValor, so a
-            // price must be in place before the discount is typed. Setting the price editor's
-            // value from the product lookup fires onValueChangedValor, which refreshes
-            // valorSetado. The editor variables stay null until onEditorPreparedCAPS has run for
+            // 20.00 = 130.00 in valorfinal. valorSetado takes the row's price when its editor is
+            // prepared and follows onValueChangedValor, which also recomputes valorfinal; an empty
+            // price or discount counts as zero. Setting the price editor's value from the product
+            // lookup fires onValueChangedValor, which refreshes valorSetado. The editor variables stay null until onEditorPreparedCAPS has run for
             // an open edit form.
             WriteLiteral(@"
 <script type=""text/javascript"">
@@ -127,12 +127,13 @@ using DevExtreme.AspNet.Mvc;
     const onValueChangedValor = (e) => {
         editorValor.setValue(e.value);
         valorSetado = e.value;
+        onValueChangedDesconto({ value: editorDesconto.editorElement.dxNumberBox('instance').option(""value"") });
     }
 
     const onValueChangedDesconto = (e) => {
         editorDesconto.setValue(e.value);
 
-        var valorFinal = eval(Number.parseFloat(valorSetado) - Number.parseFloat(e.value))
+        var valorFinal = eval(Number.parseFloat(valorSetado || 0) - Number.parseFloat(e.value || 0))
 
         editorValorFinal.editorElement.dxNumberBox('instance').option(""value"", valorFinal);
         editorValorFinal.setValue(valorFinal);
@@ -141,6 +142,7 @@ using DevExtreme.AspNet.Mvc;
     const onEditorPreparedCAPS = (e) => {
         if (e.parentType === 'dataRow' && e.dataField === 'valor') {
             editorValor = e;
+            valorSetado = e.value;
         }
         else if (e.parentType === 'dataRow' && e.dataField === 'valorfinal') {
             editorValorFinal = e;
@@ -167,7 +169,7 @@ using DevExtreme.AspNet.Mvc;
     }
 
     const onSelectionChangedCA = (e) => {
-        idClientesAgendamentoSelecionado = e.selectedRowsData[0].id;
+        idClientesAgendamentoSelecionado = e.selectedRowsData.length > 0 ? e.selectedRowsData[0].id : null;
         dataGridCAPS.refresh();
     }
 </script>
@@ -480,8 +482,8 @@ Write(await Html.PartialAsync("~/Views/Shared/_CardCliente.cshtml", Model));
                         groupItems.AddSimpleFor(m => m.idclientesagendamentos)
                         .ColSpan(1);
 
-                        // Picking a product fetches its price and puts it into valor. valorfinal
-                        // is only recomputed once a discount is entered.
+                        // Picking a product fetches its price and puts it into valor, and
+                        // valorfinal is recomputed from it.
                         groupItems.AddSimpleFor(m => m.idprodutosservicos)
                         .Editor(w => w.Lookup().ShowClearButton(true).OnValueChanged("onValueChangedProdutoServico"))
                         .Visible(true)
@@ -502,14 +504,14 @@ Write(await Html.PartialAsync("~/Views/Shared/_CardCliente.cshtml", Model));
                         .ColSpan(1);
 
                         // Each discount change sets valorfinal to valorSetado minus this value. A
-                        // cleared discount is not guarded here.
+                        // cleared discount counts as zero.
                         groupItems.AddSimpleFor(m => m.desconto)
                         .Editor(w => w.NumberBox().Format("#,##0.00").OnValueChanged("onValueChangedDesconto"))
                         .Visible(true)
                         .ColSpan(1);
 
                         // This field has no change handler, so a value typed here is kept until
-                        // the next discount change overwrites it.
+                        // the next price or discount change overwrites it.
                         groupItems.AddSimpleFor(m => m.valorfinal)
                         .Editor(w => w.NumberBox().Format("#,##0.00"))
                         .Visible(true)

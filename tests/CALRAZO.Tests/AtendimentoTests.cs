@@ -116,6 +116,11 @@ public class AtendimentoTests(Site site)
 
         Assert.Equal(HttpStatusCode.OK, (await sessao.Put("ClientesFinanceiro", recebimento, new { valor = 100 })).Item1);
         Assert.Contains("formatarMoeda(200)", await sessao.Texto($"/ClientesFinanceiro/Show?idClientes={cliente}"));
+        await sessao.Put("ClientesFinanceiro", recebimento, new { valor = 99.5 });
+        var cultura = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+        System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+        try { Assert.Contains("$(\"#valorSaldo\").text(formatarMoeda(200.5));", await sessao.Texto($"/ClientesFinanceiro/Show?idClientes={cliente}")); }
+        finally { System.Globalization.CultureInfo.DefaultThreadCurrentCulture = cultura; }
         Assert.Equal(HttpStatusCode.BadRequest, (await sessao.Post("ClientesFinanceiro", new { id = 0, idclientes = await (await site.NovaSessao()).NovoCliente(), valor = 1 })).Item1);
         Assert.Equal(HttpStatusCode.OK, (await sessao.Delete("ClientesFinanceiro", recebimento)).Item1);
         Assert.Empty(await sessao.Linhas($"/ClientesFinanceiro/Get?idClientes={cliente}"));

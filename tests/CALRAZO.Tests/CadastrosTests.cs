@@ -23,8 +23,12 @@ public class CadastrosTests(Site site)
             Assert.Equal(HttpStatusCode.OK, (await sessao.Delete(controller, id)).Item1);
             Assert.Empty(await sessao.Linhas($"/{controller}/Get"));
         }
-        long alheio = await sessao.Inserir("insert into produtosservicos (idempresas, descricao) values (@e, 'Alheio')", new { e = (await site.NovaSessao()).IdEmpresa });
-        Assert.Equal(HttpStatusCode.NoContent, (await sessao.Cliente.GetAsync($"/ProdutosServicos/GetId?Id={alheio}")).StatusCode);
+        var outra = await site.NovaSessao();
+        foreach (var (controller, tabela) in new[] { ("ProdutosServicos", "produtosservicos"), ("MetodosPagamento", "metodospagamento") })
+        {
+            long alheio = await sessao.Inserir($"insert into {tabela} (idempresas, descricao) values (@e, 'Alheio')", new { e = outra.IdEmpresa });
+            Assert.Equal(HttpStatusCode.NoContent, (await sessao.Cliente.GetAsync($"/{controller}/GetId?Id={alheio}")).StatusCode);
+        }
     }
 
     [Fact]

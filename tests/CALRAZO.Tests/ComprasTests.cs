@@ -38,18 +38,20 @@ public class ComprasTests(Site site)
         await sessao.Post("ComprasItens", new { id = 0, idcompras = compra, idcomprasprodutos = produto, qtd = 1, valor = 25 });
         Assert.Equal(125m, await Compra("valor"));
         var itens = await sessao.Linhas($"/ComprasItens/Get?idCompras={compra}");
-        Assert.Equal(HttpStatusCode.OK, (await sessao.Put("ComprasItens", (long)itens[0]["id"], new { qtd = 3 })).Item1);
+        Assert.Equal(HttpStatusCode.OK, (await sessao.Put("ComprasItens", (long)itens[0]["id"], new { qtd = 3, valor = 80 })).Item1);
+        Assert.Equal(105m, await Compra("valor"));
         Assert.Equal(HttpStatusCode.OK, (await sessao.Delete("ComprasItens", (long)itens[1]["id"])).Item1);
-        Assert.Equal(100m, await Compra("valor"));
+        Assert.Equal(80m, await Compra("valor"));
 
         Assert.Contains("Distribuidora", await sessao.Texto($"/ComprasPagamentos/Show?idCompras={compra}"));
         await sessao.Post("ComprasPagamentos", new { id = 0, idcompras = compra, dtpagamento = "2026-12-05T00:00:00", valor = 60 });
         await sessao.Post("ComprasPagamentos", new { id = 0, idcompras = compra, dtpagamento = "2026-12-06T00:00:00", valor = 15 });
         Assert.Equal(75m, await Compra("valorpago"));
         var pagamentos = await sessao.Linhas($"/ComprasPagamentos/Get?idCompras={compra}");
-        Assert.Equal(HttpStatusCode.OK, (await sessao.Put("ComprasPagamentos", (long)pagamentos[0]["id"], new { dtpagamento = "2026-12-07T00:00:00" })).Item1);
+        Assert.Equal(HttpStatusCode.OK, (await sessao.Put("ComprasPagamentos", (long)pagamentos[0]["id"], new { dtpagamento = "2026-12-07T00:00:00", valor = 50 })).Item1);
+        Assert.Equal(65m, await Compra("valorpago"));
         Assert.Equal(HttpStatusCode.OK, (await sessao.Delete("ComprasPagamentos", (long)pagamentos[1]["id"])).Item1);
-        Assert.Equal(60m, await Compra("valorpago"));
+        Assert.Equal(50m, await Compra("valorpago"));
 
         var alheia = await site.NovaSessao();
         Assert.Equal(HttpStatusCode.BadRequest, (await alheia.Post("ComprasItens", new { id = 0, idcompras = compra, valor = 1 })).Item1);

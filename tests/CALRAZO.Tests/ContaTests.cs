@@ -59,6 +59,8 @@ public class ContaTests(Site site)
         var linhas = await sessao.Linhas("/Empresas/Get?filter=" + Uri.EscapeDataString($"[\"id\",\"=\",{sessao.IdEmpresa}]"));
 
         Assert.Equal(sessao.Usuario, (string)Assert.Single(linhas)["razaosocial"]);
+        await site.NovaSessao();
+        Assert.Equal(sessao.IdEmpresa, (long)Assert.Single(await sessao.Linhas("/Empresas/Get"))["id"]);
         Assert.Contains("dxDataGrid", await sessao.Texto("/Empresas/Index"));
     }
 }

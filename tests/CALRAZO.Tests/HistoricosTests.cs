@@ -20,8 +20,8 @@ public class HistoricosTests(Site site)
         Assert.Equal(HttpStatusCode.OK, status);
         var h = Assert.Single(await sessao.Linhas($"/ClientesHistoricos/Get?idClientes={cliente}"));
         Assert.Equal(1858m, (decimal)h["txmetabolicabasal"]);
-        Assert.Equal(1908m, (decimal)h["txmetabolicabasalc"]);
-        Assert.Equal(2408m, (decimal)h["get"]);
+        Assert.Equal(1936.7321m, (decimal)h["txmetabolicabasalc"]);
+        Assert.Equal(2436.7321m, (decimal)h["get"]);
         Assert.Equal(24.6914m, (decimal)h["imc"]);
         Assert.Equal(120m, (decimal)h["qtdproteinadiaria"]);
         Assert.Equal(4m, (decimal)h["qtdaguadiaria"]);
@@ -34,7 +34,7 @@ public class HistoricosTests(Site site)
     }
 
     [Fact]
-    public async Task Historico_feminino_sem_bf_usa_a_tmb_no_get_e_a_alteracao_recalcula()
+    public async Task Historico_feminino_normal_usa_a_tmb_no_get_e_a_alteracao_recalcula()
     {
         var sessao = await site.NovaSessao();
         long cliente = await sessao.NovoCliente("Feminino", new DateTime(Ano, 6, 1));
@@ -43,7 +43,7 @@ public class HistoricosTests(Site site)
 
         var h = Assert.Single(await sessao.Linhas($"/ClientesHistoricos/Get?idClientes={cliente}"));
         Assert.Equal(1378m, (decimal)h["txmetabolicabasal"]);
-        Assert.Equal(0m, (decimal)h["txmetabolicabasalc"]);
+        Assert.Equal(1460.3379m, (decimal)h["txmetabolicabasalc"]);
         Assert.Equal(1678m, (decimal)h["get"]);
         Assert.Equal(27.2471m, (decimal)h["bf"]);
 
@@ -76,5 +76,11 @@ public class HistoricosTests(Site site)
 
         Assert.Equal(HttpStatusCode.OK, resposta.StatusCode);
         Assert.Equal(foto, await sessao.Cliente.GetByteArrayAsync($"/imagens/fotos/fotoperfil_{historico}.jpg"));
+        Assert.Equal(HttpStatusCode.Redirect, (await site.Cliente().PostAsync($"/Fotos/PostFrente?idClientesHistoricos={historico}", formulario)).StatusCode);
+        var outra = await site.NovaSessao();
+        foreach (var acao in new[] { "PostFrente", "PostPerfil" })
+            Assert.Equal(HttpStatusCode.BadRequest, (await outra.Cliente.PostAsync($"/Fotos/{acao}?idClientesHistoricos={historico}", formulario)).StatusCode);
+        Assert.Equal(foto, await sessao.Cliente.GetByteArrayAsync($"/imagens/fotos/fotoperfil_{historico}.jpg"));
+        Assert.Equal(HttpStatusCode.NotFound, (await sessao.Cliente.GetAsync($"/imagens/fotos/fotofrente_{historico}.jpg")).StatusCode);
     }
 }

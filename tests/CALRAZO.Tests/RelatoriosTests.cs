@@ -29,6 +29,9 @@ public class RelatoriosTests(Site site)
 
         string token = await sessao.Sql<string>("select token from usuarios where usuario = @u", new { u = sessao.Usuario });
         Assert.Equal("Dieta do relatorio", (string)(await sessao.Json($"/Reports/GetDietaReport?Token={token}&idClientesHistoricos={historico}"))["dieta"]["descricao"]);
+        string tokenAlheio = await sessao.Sql<string>("select token from usuarios where usuario = @u", new { u = (await site.NovaSessao()).Usuario });
+        foreach (var relatorio in new[] { "GetDietaReport", "GetTreinoReport" })
+            Assert.Equal(HttpStatusCode.NoContent, (await site.CreateClient().GetAsync($"/Reports/{relatorio}?Token={tokenAlheio}&idClientesHistoricos={historico}")).StatusCode);
         var recusado = await site.CreateClient().GetAsync($"/Reports/GetTreinoReport?Token=errado&idClientesHistoricos={historico}");
         Assert.Equal(HttpStatusCode.BadRequest, recusado.StatusCode);
         Assert.Contains("Acesso não Permitido", await recusado.Content.ReadAsStringAsync());

@@ -49,7 +49,7 @@ namespace CALRAZO.Controllers
             var dietaGrupo = _Conexao.Get<DietaGrupo>(idDietasGrupos);
 
             // Getting Dieta
-            Dieta dieta = _Conexao.Query<Dieta>("select * from dietas where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, id = dietaGrupo.iddietas }).FirstOrDefault();
+            Dieta dieta = _Conexao.Query<Dieta>("select * from dietas where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, id = dietaGrupo?.iddietas }).FirstOrDefault();
             if (dieta == null || dieta.id == 0)
             {
                 return Redirect("~/Home");
@@ -64,7 +64,7 @@ namespace CALRAZO.Controllers
         [HttpGet]
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions, [FromQuery] long idDietasGrupos)
         {
-            IEnumerable<AlimentoGrupo> Lista = await _Conexao.QueryAsync<AlimentoGrupo>("select * from alimentosgrupos where iddietasgrupos = @iddietasgrupos", new { iddietasgrupos = idDietasGrupos });
+            IEnumerable<AlimentoGrupo> Lista = await _Conexao.QueryAsync<AlimentoGrupo>("select * from alimentosgrupos where iddietasgrupos = @iddietasgrupos and iddietasgrupos in (select dg.id from dietasgrupos dg join dietas d on d.id = dg.iddietas where d.idempresas = @idempresas)", new { iddietasgrupos = idDietasGrupos, idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
             return DataSourceLoader.Load(Lista.AsQueryable(), DTSLoadOptions);
         }
 
@@ -75,6 +75,10 @@ namespace CALRAZO.Controllers
             {
                 AlimentoGrupo Obj = new AlimentoGrupo();
                 JsonConvert.PopulateObject(Values, Obj);
+                if (!await DietaGrupoDaEmpresa(Obj.iddietasgrupos))
+                {
+                    return new BadRequestObjectResult("Erro de Inserção do Registro");
+                }
 
 
                 decimal quantidade;
@@ -102,7 +106,16 @@ namespace CALRAZO.Controllers
             try
             {
                 var Obj = await _Conexao.GetAsync<AlimentoGrupo>(Key);
+                if (Obj == null || !await DietaGrupoDaEmpresa(Obj.iddietasgrupos))
+                {
+                    return new BadRequestObjectResult("Erro de Atualização do Registro");
+                }
                 JsonConvert.PopulateObject(Values, Obj);
+                Obj.id = Key;
+                if (!await DietaGrupoDaEmpresa(Obj.iddietasgrupos))
+                {
+                    return new BadRequestObjectResult("Erro de Atualização do Registro");
+                }
 
                 decimal quantidade;
                 bool resultado = decimal.TryParse(Obj.quantidade, out quantidade);
@@ -129,6 +142,10 @@ namespace CALRAZO.Controllers
             try
             {
                 var obj = await _Conexao.GetAsync<AlimentoGrupo>(Key);
+                if (obj == null || !await DietaGrupoDaEmpresa(obj.iddietasgrupos))
+                {
+                    return new BadRequestObjectResult("Erro de Exclusão do Registro");
+                }
                 await _Conexao.DeleteAsync(obj);
                 return new OkObjectResult("Registro Excluído com Sucesso");
             }
@@ -136,6 +153,12 @@ namespace CALRAZO.Controllers
             {
                 return new BadRequestObjectResult("Erro de Exclusão do Registro");
             }
+        }
+
+        private async Task<bool> DietaGrupoDaEmpresa(object idDietasGrupos)
+        {
+            var total = await _Conexao.ExecuteScalarAsync<long>("select count(1) from dietasgrupos dg join dietas d on d.id = dg.iddietas where dg.id = @id and d.idempresas = @idempresas", new { id = idDietasGrupos, idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
+            return total > 0;
         }
     }
 }

@@ -123,6 +123,7 @@ namespace CALRAZO.Controllers
             {
                 var obj = new Models.ClienteAgendamento();
                 JsonConvert.PopulateObject(Values, obj);
+                if (!await ClienteDaEmpresa(obj.idclientes)) return BadRequest("Erro de Inserção do Registro");
 
                 await _Conexao.InsertAsync(obj);
 
@@ -142,6 +143,8 @@ namespace CALRAZO.Controllers
                 var Obj = await ObterAgendamentoDaEmpresa(Key);
 
                 JsonConvert.PopulateObject(Values, Obj);
+                Obj.id = Key;
+                if (!await ClienteDaEmpresa(Obj.idclientes)) return BadRequest("Erro de Atualização do Registro");
 
                 await _Conexao.UpdateAsync(Obj);
 
@@ -175,6 +178,12 @@ namespace CALRAZO.Controllers
             return _Conexao.QueryFirstOrDefaultAsync<Models.ClienteAgendamento>(
                 "select * from clientesagendamentos where id = @id and idclientes in (select id from clientes where idempresas = @idempresas)",
                 new { id = id, idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value });
+        }
+
+        private async Task<bool> ClienteDaEmpresa(long idClientes)
+        {
+            return await _Conexao.ExecuteScalarAsync<long>("select count(1) from clientes where idempresas = @idempresas and id = @id",
+                new { id = idClientes, idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value }) > 0;
         }
 
     }

@@ -39,7 +39,7 @@ namespace CALRAZO.Controllers
             ViewBag.SubMenu = _Menu + _SubMenu;
 
             ClienteAgendamento clienteAgendamento = _Conexao.Get<ClienteAgendamento>(idAgendamento);
-            Cliente cliente = _Conexao.Query<Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, id = clienteAgendamento.idclientes }).FirstOrDefault();
+            Cliente cliente = _Conexao.Query<Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, id = clienteAgendamento?.idclientes }).FirstOrDefault();
             if (cliente == null || cliente.id == 0)
             {
                 return Redirect("~/Home");

@@ -66,7 +66,13 @@ namespace CALRAZO.Controllers
             {
                 Cliente cliente = await _Conexao.GetAsync<Cliente>(Key);
 
+                if (cliente.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
+                {
+                    return BadRequest("Erro de Inserção do Registro");
+                }
+
                 JsonConvert.PopulateObject(Values, cliente);
+                cliente.id = Key;
 
                 if (cliente.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {

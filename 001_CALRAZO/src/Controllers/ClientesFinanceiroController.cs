@@ -96,6 +96,7 @@ namespace CALRAZO.Controllers
                 // PopulateObject overwrites only the fields present in Values, so a partial edit
                 // keeps the other stored columns.
                 JsonConvert.PopulateObject(Values, values);
+                values.id = Key;
                 // Checked again because Values may carry a new idclientes; this stops a record
                 // being moved to a client of another company.
                 if (!await ClienteDaEmpresaAsync(values.idclientes))

@@ -102,14 +102,14 @@ namespace CALRAZO.Controllers
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
-                int _Idade = DateTime.Now.Year - _Cliente.dtnascimento.Year;
+                int _Idade = _Cliente.idade;
 
                 _Dados.txmetabolicabasal = GetTMB(_Dados.peso, _Dados.altura, _Idade, _Cliente.sexo);
+                _Dados.bf = GetBF(_Cliente.sexo, _Dados.peso, _Dados.altura, _Dados.pescoco, _Dados.cintura, _Dados.quadril);
                 _Dados.txmetabolicabasalc = GetTMBC(_Dados.peso, _Dados.bf);
                 _Dados.imc = GetIMC(_Dados.peso, _Dados.altura);
                 _Dados.qtdproteinadiaria = GetQtdProteinaDiaria(_Dados.peso);
                 _Dados.qtdaguadiaria = GetQtdAguaDiaria(_Dados.peso);
-                _Dados.bf = GetBF(_Cliente.sexo, _Dados.peso, _Dados.altura, _Dados.pescoco, _Dados.cintura, _Dados.quadril);
 
                 if (_Dados.biotipo == "Atleta")
                 {
@@ -141,20 +141,21 @@ namespace CALRAZO.Controllers
                     return BadRequest("Registro não encontrado");
                 }
                 JsonConvert.PopulateObject(Values, _Dados);
+                _Dados.id = Key;
 
                 Cliente _Cliente = await _Conexao.QueryFirstOrDefaultAsync<Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(ClaimTypes.NameIdentifier).Value, id = _Dados.idclientes });
                 if (_Cliente == null)
                 {
                     return BadRequest("Registro não encontrado");
                 }
-                int _Idade = DateTime.Now.Year - _Cliente.dtnascimento.Year;
+                int _Idade = _Cliente.idade;
 
                 _Dados.txmetabolicabasal = GetTMB(_Dados.peso, _Dados.altura, _Idade, _Cliente.sexo);
+                _Dados.bf = GetBF(_Cliente.sexo, _Dados.peso, _Dados.altura, _Dados.pescoco, _Dados.cintura, _Dados.quadril);
                 _Dados.txmetabolicabasalc = GetTMBC(_Dados.peso, _Dados.bf);
                 _Dados.imc = GetIMC(_Dados.peso, _Dados.altura);
                 _Dados.qtdproteinadiaria = GetQtdProteinaDiaria(_Dados.peso);
                 _Dados.qtdaguadiaria = GetQtdAguaDiaria(_Dados.peso);
-                _Dados.bf = GetBF(_Cliente.sexo, _Dados.peso, _Dados.altura, _Dados.pescoco, _Dados.cintura, _Dados.quadril);
 
                 if (_Dados.biotipo == "Atleta")
                 {
@@ -320,7 +321,7 @@ namespace CALRAZO.Controllers
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
 

@@ -158,6 +158,7 @@ namespace CALRAZO.Controllers
                     return BadRequest("Erro de Atualização do Registro");
                 }
                 JsonConvert.PopulateObject(Values, _clientepergunta);
+                _clientepergunta.id = Key;
                 if (!ClienteDaEmpresa(_clientepergunta.idclientes))
                 {
                     return BadRequest("Erro de Atualização do Registro");

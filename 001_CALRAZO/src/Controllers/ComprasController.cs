@@ -73,7 +73,12 @@ namespace CALRAZO.Controllers
             try
             {
                 Compra _compra = await _Conexao.GetAsync<Compra>(Key);
+                if (_compra.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                {
+                    return BadRequest("Erro de Inserção do Registro");
+                }
                 JsonConvert.PopulateObject(Values, _compra);
+                _compra.id = Key;
                 if (_compra.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");

@@ -73,7 +73,12 @@ namespace CALRAZO.Controllers
             try
             {
                 CompraFornecedor _comprafornecedor = await _Conexao.GetAsync<CompraFornecedor>(Key);
+                if (_comprafornecedor.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                {
+                    return BadRequest("Erro de Inserção do Registro");
+                }
                 JsonConvert.PopulateObject(Values, _comprafornecedor);
+                _comprafornecedor.id = Key;
                 if (_comprafornecedor.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");

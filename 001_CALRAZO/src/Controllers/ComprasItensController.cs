@@ -101,10 +101,7 @@ namespace CALRAZO.Controllers
 
                 // The purchase total grows by the item's value. For example, a total of 100 with
                 // an item valued 25 becomes 125.
-                Compra c = _Conexao.Get<Compra>(e.idcompras);
-                c.valor += e.valor;
-
-                await _Conexao.UpdateAsync(c);
+                await _Conexao.ExecuteAsync("update compras set valor = valor + @valor where id = @id", new { valor = e.valor, id = e.idcompras });
                 return Ok("Registro Inserido com Suscesso");
 
             }
@@ -130,7 +127,12 @@ namespace CALRAZO.Controllers
                     return BadRequest("Erro de Atualização do Registro");
                 }
 
+                // The stored value and purchase are kept so that the totals can follow the change.
+                decimal valorAnterior = Municipio.valor;
+                long idComprasAnterior = Municipio.idcompras;
+
                 JsonConvert.PopulateObject(Values, Municipio);
+                Municipio.id = Key;
 
                 // Values may carry a different idcompras, so ownership is checked again after
                 // populating. Without this check, an item could be moved into another company's
@@ -141,6 +143,10 @@ namespace CALRAZO.Controllers
                 }
 
                 await _Conexao.UpdateAsync(Municipio);
+
+                // The old value leaves the old purchase's total and the new value joins the new one.
+                await _Conexao.ExecuteAsync("update compras set valor = valor - @valor where id = @id", new { valor = valorAnterior, id = idComprasAnterior });
+                await _Conexao.ExecuteAsync("update compras set valor = valor + @valor where id = @id", new { valor = Municipio.valor, id = Municipio.idcompras });
 
                 return Ok("Registro Atualizado com Sucesso");
             }
@@ -167,12 +173,9 @@ namespace CALRAZO.Controllers
 
                 await _Conexao.DeleteAsync(model);
 
-                Compra c = _Conexao.Get<Compra>(model.idcompras);
                 // The total shrinks by the removed item's value. For example, 125 minus 25 leaves
                 // 100.
-                c.valor -= model.valor;
-                
-                await _Conexao.UpdateAsync(c);
+                await _Conexao.ExecuteAsync("update compras set valor = valor - @valor where id = @id", new { valor = model.valor, id = model.idcompras });
 
                 return Ok("Registro Excluído com Sucesso");
             }

@@ -79,8 +79,7 @@ namespace CALRAZO.Controllers
 
                 await _Conexao.InsertAsync(model);
 
-                compra.valorpago = compra.valorpago + model.valor;
-                await _Conexao.UpdateAsync(compra);
+                await _Conexao.ExecuteAsync("update compras set valorpago = valorpago + @valor where id = @id", new { valor = model.valor, id = compra.id });
 
                 return new OkObjectResult("Registro Inserido com Suscesso");
             }
@@ -101,13 +100,20 @@ namespace CALRAZO.Controllers
                     return new BadRequestObjectResult("Erro de Atualização do Registro");
                 }
 
+                decimal valorAnterior = model.valor;
+                long idComprasAnterior = model.idcompras;
+
                 JsonConvert.PopulateObject(Values, model);
+                model.id = Key;
                 if (await GetCompraEmpresaAsync(model.idcompras) == null)
                 {
                     return new BadRequestObjectResult("Erro de Atualização do Registro");
                 }
 
                 await _Conexao.UpdateAsync(model);
+
+                await _Conexao.ExecuteAsync("update compras set valorpago = valorpago - @valor where id = @id", new { valor = valorAnterior, id = idComprasAnterior });
+                await _Conexao.ExecuteAsync("update compras set valorpago = valorpago + @valor where id = @id", new { valor = model.valor, id = model.idcompras });
 
                 return new OkObjectResult("Registro Atualizado com Sucesso");
             }
@@ -131,8 +137,7 @@ namespace CALRAZO.Controllers
 
                 await _Conexao.DeleteAsync(model);
 
-                compra.valorpago = compra.valorpago - model.valor;
-                await _Conexao.UpdateAsync(compra);
+                await _Conexao.ExecuteAsync("update compras set valorpago = valorpago - @valor where id = @id", new { valor = model.valor, id = compra.id });
 
                 return new OkObjectResult("Registro Excluído com Sucesso");
             }

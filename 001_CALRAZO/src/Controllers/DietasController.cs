@@ -72,7 +72,12 @@ namespace CALRAZO.Controllers
             try
             {
                 var model = await _Conexao.GetAsync<Dieta>(Key);
+                if (model.idempresas.ToString() != this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
+                {
+                    return new BadRequestObjectResult("Erro de Inserção do Registro");
+                }
                 JsonConvert.PopulateObject(Values, model);
+                model.id = Key;
 
                 if (model.idempresas.ToString() != this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {

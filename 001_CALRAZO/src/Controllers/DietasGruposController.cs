@@ -67,6 +67,7 @@ namespace CALRAZO.Controllers {
                 var Registro = await _Conexao.GetAsync<DietaGrupo>(Key);
                 if (Registro == null || !await DietaDaEmpresa(Registro.iddietas)) { return BadRequest("Erro de Atualização do Registro"); }
                 JsonConvert.PopulateObject(Values, Registro);
+                Registro.id = Key;
                 if (!await DietaDaEmpresa(Registro.iddietas)) { return BadRequest("Erro de Atualização do Registro"); }
                 await _Conexao.UpdateAsync(Registro);
                 return Ok("Registro Atualizado com Sucesso");

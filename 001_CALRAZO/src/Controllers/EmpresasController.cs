@@ -1,3 +1,4 @@
+using Dapper;
 using Dapper.Contrib.Extensions;
 using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Mvc;
@@ -14,7 +15,7 @@ namespace CALRAZO.Controllers {
 
         [HttpGet]
         public async Task<Object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions) {
-            var registros = await _Conexao.GetAllAsync<Empresa>();
+            var registros = await _Conexao.QueryAsync<Empresa>("select * from empresas where id = @id", new { id = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
 
             return DataSourceLoader.Load(registros.AsQueryable(), DTSLoadOptions);
         }

@@ -51,7 +51,7 @@ namespace CALRAZO.Controllers
             Treino treino = _Conexao.Query<Treino>("select * from treinos where idempresas = @idempresas and id = @id",
             new {
                 idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
-                id = treinoGrupo.idtreinos
+                id = treinoGrupo?.idtreinos
             }).FirstOrDefault();
 
             if(treino == null || treino.id == 0){
@@ -134,6 +134,7 @@ namespace CALRAZO.Controllers
                     }
                     
                     JsonConvert.PopulateObject(Values, _ExercicioGrupo);
+                    _ExercicioGrupo.id = Key;
 
                     if (!await TreinoGrupoDaEmpresa(_ExercicioGrupo.idtreinosgrupos))
                     {

@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Authorization;
 
 using MySql.Data;
 using MySql.Data.MySqlClient;
@@ -13,6 +14,7 @@ using Dapper;
 
 namespace CALRAZO.Controllers
 {
+    [Authorize(Roles = "Administrador")]
     public class FotosController : Controller
     {
         private MySqlConnection _Conexao;
@@ -32,6 +34,10 @@ namespace CALRAZO.Controllers
         {
             try
             {
+                if (!await HistoricoDaEmpresa(idClientesHistoricos))
+                {
+                    return BadRequest("Registro não encontrado");
+                }
                 var files = Request.Form.Files["upfile_" + idClientesHistoricos.ToString()];
                 
                 string folder = Path.Combine(_WebHost.ContentRootPath, "wwwroot", "imagens", "fotos");
@@ -62,6 +68,10 @@ namespace CALRAZO.Controllers
         {
             try
             {
+                if (!await HistoricoDaEmpresa(idClientesHistoricos))
+                {
+                    return BadRequest("Registro não encontrado");
+                }
                 var files = Request.Form.Files["upfile_" + idClientesHistoricos.ToString()];
                 
                 string folder = Path.Combine(_WebHost.ContentRootPath, "wwwroot", "imagens", "fotos");
@@ -87,5 +97,10 @@ namespace CALRAZO.Controllers
             }
         }
 
+        private async Task<bool> HistoricoDaEmpresa(long idClientesHistoricos)
+        {
+            return await _Conexao.ExecuteScalarAsync<long>("select count(1) from clienteshistoricos where id = @id and idclientes in (select id from clientes where idempresas = @idempresas)",
+                new { id = idClientesHistoricos, idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value }) > 0;
+        }
     }
 }

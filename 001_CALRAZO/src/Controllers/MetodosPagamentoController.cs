@@ -52,6 +52,7 @@ namespace CALRAZO.Controllers
         {
             
             MetodoPagamento _MetodoPagamento = await _Conexao.GetAsync<MetodoPagamento>(Id);
+            if (_MetodoPagamento != null && _MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return null;
             
             return _MetodoPagamento;
         }
@@ -83,8 +84,13 @@ namespace CALRAZO.Controllers
                 try
                 {
                     MetodoPagamento _MetodoPagamento = await _Conexao.GetAsync<MetodoPagamento>(Key);
+                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                    {
+                        return BadRequest("Erro de Inserção do Registro");
+                    }
                     
                     JsonConvert.PopulateObject(Values, _MetodoPagamento);
+                    _MetodoPagamento.id = Key;
                     
                     if (_MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
                     {

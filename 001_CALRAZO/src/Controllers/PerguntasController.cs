@@ -54,7 +54,9 @@ namespace CALRAZO.Controllers
             try
             {
                 var Registro = await _Conexao.GetAsync<CALRAZO.Models.Pergunta>(Key);
+                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
                 JsonConvert.PopulateObject(Values, Registro);
+                Registro.id = Key;
                 if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.UpdateAsync<CALRAZO.Models.Pergunta>(Registro);

@@ -36,10 +36,10 @@ namespace CALRAZO.Controllers
             try
             {
                 if (!_Autenticacao.ValidarToken(Token)) return BadRequest("Acesso não Permitido");
-                var ClienteHistorico = await _Conexao.GetAsync<CALRAZO.Models.ClienteHistorico>(idClientesHistoricos);
+                var ClienteHistorico = await _Conexao.QueryFirstOrDefaultAsync<CALRAZO.Models.ClienteHistorico>("select * from clienteshistoricos where id = @id and idclientes in (select c.id from clientes c join usuarios u on u.idempresas = c.idempresas where u.token = @token)", new {id = idClientesHistoricos, token = Token});
                 if (ClienteHistorico != null) {
                     ClienteHistorico.cliente = _Conexao.Get<CALRAZO.Models.Cliente>(ClienteHistorico.idclientes);
-                    ClienteHistorico.dieta = _Conexao.Get<CALRAZO.Models.Dieta>(ClienteHistorico.iddietas);
+                    ClienteHistorico.dieta = _Conexao.QueryFirstOrDefault<CALRAZO.Models.Dieta>("select * from dietas where id = @id and idempresas = @idempresas", new {id = ClienteHistorico.iddietas, idempresas = ClienteHistorico.cliente.idempresas});
                     if (ClienteHistorico.dieta != null) {
                         ClienteHistorico.dieta.empresa = _Conexao.Get<CALRAZO.Models.Empresa>(ClienteHistorico.dieta.idempresas);
                         ClienteHistorico.dieta.dietaGrupo = _Conexao.Query<CALRAZO.Models.DietaGrupo>("select * from dietasgrupos where iddietas = @iddietas", new {iddietas = ClienteHistorico.dieta.id}).ToList();
@@ -64,10 +64,10 @@ namespace CALRAZO.Controllers
             try
             {
                 if (!_Autenticacao.ValidarToken(Token)) return BadRequest("Acesso não Permitido");
-                var ClienteHistorico = await _Conexao.GetAsync<CALRAZO.Models.ClienteHistorico>(idClientesHistoricos);
+                var ClienteHistorico = await _Conexao.QueryFirstOrDefaultAsync<CALRAZO.Models.ClienteHistorico>("select * from clienteshistoricos where id = @id and idclientes in (select c.id from clientes c join usuarios u on u.idempresas = c.idempresas where u.token = @token)", new {id = idClientesHistoricos, token = Token});
                 if (ClienteHistorico != null) {
                     ClienteHistorico.cliente = _Conexao.Get<CALRAZO.Models.Cliente>(ClienteHistorico.idclientes);
-                    ClienteHistorico.treino = _Conexao.Get<CALRAZO.Models.Treino>(ClienteHistorico.idtreinos);
+                    ClienteHistorico.treino = _Conexao.QueryFirstOrDefault<CALRAZO.Models.Treino>("select * from treinos where id = @id and idempresas = @idempresas", new {id = ClienteHistorico.idtreinos, idempresas = ClienteHistorico.cliente.idempresas});
                     if (ClienteHistorico.treino != null) {
                         ClienteHistorico.treino.empresa = _Conexao.Get<CALRAZO.Models.Empresa>(ClienteHistorico.treino.idempresas);
                         ClienteHistorico.treino.treinogrupo = _Conexao.Query<CALRAZO.Models.TreinoGrupo>("select * from treinosgrupos where idtreinos = @idtreinos", new {idtreinos = ClienteHistorico.treino.id}).ToList();

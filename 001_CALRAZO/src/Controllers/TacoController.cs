@@ -109,7 +109,7 @@ namespace CALRAZO.Controllers
 
             var sqlsel = "select * from tacoitem where idtaco = @idtaco";
             var taco = await _Conexao.GetAsync<Taco>(idTaco);
-            taco.tacoItem = _Conexao.Query<TacoItem>(sqlsel, new { idtaco = idTaco });
+            if (taco != null) taco.tacoItem = _Conexao.Query<TacoItem>(sqlsel, new { idtaco = idTaco });
             return taco;
 
         }

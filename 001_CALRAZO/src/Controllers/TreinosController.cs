@@ -76,6 +76,7 @@ namespace CALRAZO.Controllers
                 var model = await _Conexao.GetAsync<Treino>(Key);
                 if (model.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro");
                 JsonConvert.PopulateObject(Values, model);
+                model.id = Key;
                 if (model.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro");
                 await _Conexao.UpdateAsync(model);
                 return Ok("Registro Atualizado com Sucesso");

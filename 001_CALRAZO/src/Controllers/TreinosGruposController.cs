@@ -48,6 +48,7 @@ namespace CALRAZO.Controllers
             {
                 TreinoGrupo Filtro = new TreinoGrupo();
                 JsonConvert.PopulateObject(Values, Filtro);
+                if (!await TreinoDaEmpresa(Filtro.idtreinos)) {return BadRequest("Erro de Inserção do Registro");}
                 await _Conexao.InsertAsync<TreinoGrupo> (Filtro);
                 return Ok("Registro Inserido com Suscesso");
             }
@@ -64,6 +65,8 @@ namespace CALRAZO.Controllers
             {
                 TreinoGrupo Filtro = await _Conexao.QueryFirstOrDefaultAsync<TreinoGrupo> ("select * from treinosgrupos where id = @id and idtreinos in (select id from treinos where idempresas = @idempresas)", new {id = Key, idempresas = this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
                 JsonConvert.PopulateObject(Values, Filtro);
+                Filtro.id = Key;
+                if (!await TreinoDaEmpresa(Filtro.idtreinos)) {return BadRequest("Erro de Atualização do Registro");}
                 await _Conexao.UpdateAsync<TreinoGrupo> (Filtro);
                 return Ok("Registro Atualizado com Sucesso");
             }
@@ -86,6 +89,11 @@ namespace CALRAZO.Controllers
             {
                 return BadRequest("Erro de Exclusão do Registro");
             }
+        }
+
+        private async Task<bool> TreinoDaEmpresa(object idTreinos)
+        {
+            return await _Conexao.ExecuteScalarAsync<long>("select count(1) from treinos where idempresas = @idempresas and id = @id", new {id = idTreinos, idempresas = this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value}) > 0;
         }
     }
 }

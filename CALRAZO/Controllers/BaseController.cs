@@ -35,10 +35,10 @@ namespace CALRAZO.Controllers
         public virtual IActionResult Index()
         {
             ViewBag.ViewBagGlobal = _ViewBagGlobal;
-            // FindFirst returns null when the claim is absent, so Value throws; both the sid and
-            // nameidentifier claims must be set at login.
-            _Usuario = _Conexao.Get<Usuario>(this.User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/sid").Value);
-            _Empresa = _Conexao.Get<Empresa>(this.User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value);
+            // FindFirst returns null when the claim is absent, so Value throws; both the Sid and
+            // NameIdentifier claims must be set at login.
+            _Usuario = _Conexao.Get<Usuario>(this.User.FindFirst(System.Security.Claims.ClaimTypes.Sid).Value);
+            _Empresa = _Conexao.Get<Empresa>(this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value);
             ViewBag.Empresa = JsonSerializer.Serialize(_Empresa);
             ViewBag.Usuario = JsonSerializer.Serialize(_Usuario);            
             ViewBag.Menu = _Menu;

@@ -28,8 +28,8 @@ namespace CALRAZO.Controllers
         {
             ViewBag.ViewBagGlobal = _ViewBagGlobal;
 
-            _Usuario = _Conexao.Get<Models.Usuario>(User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/sid").Value);
-            _Empresa = _Conexao.Get<Models.Empresa>(User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value);
+            _Usuario = _Conexao.Get<Models.Usuario>(User.FindFirst(System.Security.Claims.ClaimTypes.Sid).Value);
+            _Empresa = _Conexao.Get<Models.Empresa>(User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value);
 
             ViewBag.Empresa = System.Text.Json.JsonSerializer.Serialize(_Empresa);
             ViewBag.Usuario = System.Text.Json.JsonSerializer.Serialize(_Usuario);
@@ -37,7 +37,7 @@ namespace CALRAZO.Controllers
             ViewBag.Menu = _Menu;
             ViewBag.SubMenu = _Menu + _SubMenu;
 
-            var ObjCliente = _Conexao.Query<Models.Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value, id = idClientes }).FirstOrDefault();
+            var ObjCliente = _Conexao.Query<Models.Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, id = idClientes }).FirstOrDefault();
             if ((ObjCliente is null) || ObjCliente.id == 0) return Redirect("~/Home");
 
             return View(ObjCliente);
@@ -47,8 +47,8 @@ namespace CALRAZO.Controllers
         {
             ViewBag.ViewBagGlobal = _ViewBagGlobal;
 
-            _Usuario = _Conexao.Get<Models.Usuario>(User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/sid").Value);
-            _Empresa = _Conexao.Get<Models.Empresa>(User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value);
+            _Usuario = _Conexao.Get<Models.Usuario>(User.FindFirst(System.Security.Claims.ClaimTypes.Sid).Value);
+            _Empresa = _Conexao.Get<Models.Empresa>(User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value);
 
             ViewBag.Empresa = System.Text.Json.JsonSerializer.Serialize(_Empresa);
             ViewBag.Usuario = System.Text.Json.JsonSerializer.Serialize(_Usuario);
@@ -56,7 +56,7 @@ namespace CALRAZO.Controllers
             ViewBag.Menu = _Menu;
             ViewBag.SubMenu = _Menu + _SubMenu;
 
-            var ObjCliente = _Conexao.Query<Models.Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value, id = idClientes }).FirstOrDefault();
+            var ObjCliente = _Conexao.Query<Models.Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, id = idClientes }).FirstOrDefault();
             if ((ObjCliente is null) || ObjCliente.id == 0) return Redirect("~/Home");
 
             return View(ObjCliente);
@@ -65,14 +65,14 @@ namespace CALRAZO.Controllers
         [HttpGet]
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions, [FromQuery] long idClientes)
         {
-            var obj = await _Conexao.QueryAsync<Models.ClienteAgendamento>("select * from clientesagendamentos where idclientes in (select id from clientes where idempresas = @idempresas and id = @idclientes)", new { idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value, idclientes = idClientes });
+            var obj = await _Conexao.QueryAsync<Models.ClienteAgendamento>("select * from clientesagendamentos where idclientes in (select id from clientes where idempresas = @idempresas and id = @idclientes)", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value, idclientes = idClientes });
             return DataSourceLoader.Load(obj.AsQueryable(), DTSLoadOptions);
         }
 
         [HttpGet]
         public async Task<object> GetAll([FromQuery] DataSourceLoadOptions DTSLoadOptions)
         {
-            var obj = await _Conexao.QueryAsync<Models.ClienteAgendamento>("select * from clientesagendamentos where idclientes in (select id from clientes where idempresas = @idempresas)", new { idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value });
+            var obj = await _Conexao.QueryAsync<Models.ClienteAgendamento>("select * from clientesagendamentos where idclientes in (select id from clientes where idempresas = @idempresas)", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
 
             List<DTO.AgendamentoDTO> _ListTemp = new List<DTO.AgendamentoDTO>();
             foreach (var item in obj)
@@ -177,13 +177,13 @@ namespace CALRAZO.Controllers
         {
             return _Conexao.QueryFirstOrDefaultAsync<Models.ClienteAgendamento>(
                 "select * from clientesagendamentos where id = @id and idclientes in (select id from clientes where idempresas = @idempresas)",
-                new { id = id, idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value });
+                new { id = id, idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
         }
 
         private async Task<bool> ClienteDaEmpresa(long idClientes)
         {
             return await _Conexao.ExecuteScalarAsync<long>("select count(1) from clientes where idempresas = @idempresas and id = @id",
-                new { id = idClientes, idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value }) > 0;
+                new { id = idClientes, idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value }) > 0;
         }
 
     }

@@ -86,11 +86,11 @@ namespace CALRAZO.Controllers
                 }
 
                 ProdutoServico produtoServico = _Conexao.Get<ProdutoServico>(clienteAgendamentoProdutoServico.idprodutosservicos);
-                ClienteAgendamento clasendi = _Conexao.Get<ClienteAgendamento>(clienteAgendamentoProdutoServico.idclientesagendamentos);
+                ClienteAgendamento clienteAgendamento = _Conexao.Get<ClienteAgendamento>(clienteAgendamentoProdutoServico.idclientesagendamentos);
 
                 if (produtoServico.contabilizarsessoes == true && clienteAgendamentoProdutoServico.sessaoinicial == false)
                 {
-                    if (VerificarSessoesRealizadas(clasendi.idclientes, clienteAgendamentoProdutoServico.idprodutosservicos) >= produtoServico.nrsessoes)
+                    if (VerificarSessoesRealizadas(clienteAgendamento.idclientes, clienteAgendamentoProdutoServico.idprodutosservicos) >= produtoServico.nrsessoes)
                     {
                         return BadRequest("Produto/Serviço selecionado, não contém Sessão Inicial");
                     }

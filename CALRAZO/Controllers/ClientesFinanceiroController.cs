@@ -64,15 +64,15 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                var values = new ClienteFinanceiro();
-                JsonConvert.PopulateObject(Values, values);
+                var clienteFinanceiro = new ClienteFinanceiro();
+                JsonConvert.PopulateObject(Values, clienteFinanceiro);
                 // The client id comes from the posted JSON, so the insert is refused unless that
                 // client belongs to the signed-in company.
-                if (!await ClienteDaEmpresaAsync(values.idclientes))
+                if (!await ClienteDaEmpresaAsync(clienteFinanceiro.idclientes))
                 {
                     return new BadRequestObjectResult("Erro de Inserção do Registro");
                 }
-                await _Conexao.InsertAsync(values);
+                await _Conexao.InsertAsync(clienteFinanceiro);
                 return new OkObjectResult("Registro Inserido com Suscesso");
             }
             catch (Exception)
@@ -88,22 +88,22 @@ namespace CALRAZO.Controllers
             {
                 // Loads the stored row first so the tenant check runs against the client it
                 // belongs to now, before the form values can change it.
-                var values = await _Conexao.GetAsync<ClienteFinanceiro>(Key);
-                if (values == null || !await ClienteDaEmpresaAsync(values.idclientes))
+                var clienteFinanceiro = await _Conexao.GetAsync<ClienteFinanceiro>(Key);
+                if (clienteFinanceiro == null || !await ClienteDaEmpresaAsync(clienteFinanceiro.idclientes))
                 {
                     return new BadRequestObjectResult("Erro de Atualização do Registro");
                 }
                 // PopulateObject overwrites only the fields present in Values, so a partial edit
                 // keeps the other stored columns.
-                JsonConvert.PopulateObject(Values, values);
-                values.id = Key;
+                JsonConvert.PopulateObject(Values, clienteFinanceiro);
+                clienteFinanceiro.id = Key;
                 // Checked again because Values may carry a new idclientes; this stops a record
                 // being moved to a client of another company.
-                if (!await ClienteDaEmpresaAsync(values.idclientes))
+                if (!await ClienteDaEmpresaAsync(clienteFinanceiro.idclientes))
                 {
                     return new BadRequestObjectResult("Erro de Atualização do Registro");
                 }
-                await _Conexao.UpdateAsync(values);
+                await _Conexao.UpdateAsync(clienteFinanceiro);
                 return new OkObjectResult("Registro Atualizado com Sucesso");
             }
             catch

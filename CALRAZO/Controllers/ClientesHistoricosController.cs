@@ -102,9 +102,8 @@ namespace CALRAZO.Controllers
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
-                int _Idade = _Cliente.idade;
 
-                _Dados.txmetabolicabasal = GetTMB(_Dados.peso, _Dados.altura, _Idade, _Cliente.sexo);
+                _Dados.txmetabolicabasal = GetTMB(_Dados.peso, _Dados.altura, _Cliente.idade, _Cliente.sexo);
                 _Dados.bf = GetBF(_Cliente.sexo, _Dados.peso, _Dados.altura, _Dados.pescoco, _Dados.cintura, _Dados.quadril);
                 _Dados.txmetabolicabasalc = GetTMBC(_Dados.peso, _Dados.bf);
                 _Dados.imc = GetIMC(_Dados.peso, _Dados.altura);
@@ -148,9 +147,8 @@ namespace CALRAZO.Controllers
                 {
                     return BadRequest("Registro não encontrado");
                 }
-                int _Idade = _Cliente.idade;
 
-                _Dados.txmetabolicabasal = GetTMB(_Dados.peso, _Dados.altura, _Idade, _Cliente.sexo);
+                _Dados.txmetabolicabasal = GetTMB(_Dados.peso, _Dados.altura, _Cliente.idade, _Cliente.sexo);
                 _Dados.bf = GetBF(_Cliente.sexo, _Dados.peso, _Dados.altura, _Dados.pescoco, _Dados.cintura, _Dados.quadril);
                 _Dados.txmetabolicabasalc = GetTMBC(_Dados.peso, _Dados.bf);
                 _Dados.imc = GetIMC(_Dados.peso, _Dados.altura);
@@ -198,7 +196,7 @@ namespace CALRAZO.Controllers
         }
         private decimal GetTMB(decimal Peso, decimal Altura, Int32 Idade, string Sexo)
         {
-            decimal _Valor = Convert.ToDecimal(0);
+            decimal _Valor = 0m;
             Altura = Altura * 100;
 
             //O cálculo da taxa metabólica basal é a seguinte: 
@@ -207,11 +205,11 @@ namespace CALRAZO.Controllers
 
             if (Sexo == "Masculino")
             {
-                _Valor = Convert.ToDecimal(66) + ((Convert.ToDecimal(13.7)) * Peso) + (Convert.ToDecimal(5) * Altura) - ((Convert.ToDecimal(6.8)) * Idade);
+                _Valor = 66m + (13.7m * Peso) + (5m * Altura) - (6.8m * Idade);
             }
             else if (Sexo == "Feminino")
             {
-                _Valor = Convert.ToDecimal(655) + ((Convert.ToDecimal(9.6)) * Peso) + ((Convert.ToDecimal(1.8)) * Altura) - ((Convert.ToDecimal(4.7)) * Idade);
+                _Valor = 655m + (9.6m * Peso) + (1.8m * Altura) - (4.7m * Idade);
             }
 
             return _Valor;
@@ -219,7 +217,7 @@ namespace CALRAZO.Controllers
 
         private decimal GetTMBC(decimal peso, decimal Bf)
         {
-            decimal _Valor = Convert.ToDecimal(0);
+            decimal _Valor = 0m;
 
             //O cálculo TMB = 500 + (22 x MCM). Ou seja, a TMB é igual a 500 mais 22 multiplicado pela massa corporal magra, em quilogramas.
 
@@ -228,7 +226,7 @@ namespace CALRAZO.Controllers
                 decimal _BFEmPeso = (Bf / 100) * peso;
                 decimal _MCM = peso - _BFEmPeso;
 
-                _Valor = Convert.ToDecimal(500) + (Convert.ToDecimal(22) * _MCM);
+                _Valor = 500m + (22m * _MCM);
             }
 
             return _Valor;
@@ -236,35 +234,28 @@ namespace CALRAZO.Controllers
 
         private decimal GetIMC(decimal Peso, decimal Altura)
         {
-            decimal _Valor = Convert.ToDecimal(0);
             //O cálculo de IMC é o seguinte :
 
             //IMC = peso ÷ (altura × altura)
             //O peso deve ser em quilogramas (kg) e a altura em metros (m).
 
-            _Valor = Peso / (Altura * Altura);
-
-            return _Valor;
+            return Peso / (Altura * Altura);
 
         }
 
         private decimal GetQtdProteinaDiaria(decimal Peso)
         {
-            decimal _Valor = Convert.ToDecimal(0);
-            _Valor = Peso * Convert.ToDecimal(1.5);
-            return _Valor;
+            return Peso * 1.5m;
         }
 
         private decimal GetQtdAguaDiaria(decimal Peso)
         {
-            decimal _Valor = Convert.ToDecimal(0);
-            _Valor = Peso * Convert.ToDecimal(0.05);
-            return _Valor;
+            return Peso * 0.05m;
         }
 
         private decimal GetBF(string sexo, decimal peso, decimal altura, decimal pescoco, decimal cintura, decimal quadril)
         {
-            decimal x = Convert.ToDecimal(0);
+            decimal x = 0m;
             altura = altura * 100;
 
             if (sexo == "Masculino")
@@ -304,15 +295,15 @@ namespace CALRAZO.Controllers
 
                         if (_Cliente.sexo == "Masculino")
                         {
-                            _Dados.pesoideal = Math.Round(52 + ((Convert.ToDecimal(0.75)) * ((_Historico.altura * 100) - (Convert.ToDecimal(152.4)))), 1);
+                            _Dados.pesoideal = Math.Round(52 + (0.75m * ((_Historico.altura * 100) - 152.4m)), 1);
                         }
                         else if (_Cliente.sexo == "Feminino")
                         {
-                            _Dados.pesoideal = Math.Round(52 + ((Convert.ToDecimal(0.67)) * ((_Historico.altura * 100) - (Convert.ToDecimal(152.4)))), 1);
+                            _Dados.pesoideal = Math.Round(52 + (0.67m * ((_Historico.altura * 100) - 152.4m)), 1);
                         }
 
                         _Dados.metapeso = Math.Round(_Historico.peso - _Dados.pesoideal, 1);
-                        _Dados.pesoidealajustado = Math.Round(((_Historico.peso - _Dados.pesoideal) * Convert.ToDecimal(0.25)) + _Dados.pesoideal, 1);
+                        _Dados.pesoidealajustado = Math.Round(((_Historico.peso - _Dados.pesoideal) * 0.25m) + _Dados.pesoideal, 1);
                     }
                 }
 

@@ -31,8 +31,8 @@ namespace CALRAZO.Controllers
             ViewBag.ViewBagGlobal = _ViewBagGlobal;
 
             //Retorna o Usuario e Empresa logado
-            _Usuario = _Conexao.Get<Usuario>(this.User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/sid").Value);
-            _Empresa = _Conexao.Get<Empresa>(this.User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value);
+            _Usuario = _Conexao.Get<Usuario>(this.User.FindFirst(System.Security.Claims.ClaimTypes.Sid).Value);
+            _Empresa = _Conexao.Get<Empresa>(this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value);
             //Passa o menu e o submenu aberto para ser montado na _layout
             ViewBag.Empresa = System.Text.Json.JsonSerializer.Serialize(_Empresa);
             ViewBag.Usuario = System.Text.Json.JsonSerializer.Serialize(_Usuario);
@@ -42,7 +42,7 @@ namespace CALRAZO.Controllers
             //Carrega os dados da view
             Cliente _cliente = _Conexao.Query<Cliente>("select * from clientes where idempresas = @idempresas and id = @id", new
             {
-                idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value,
                 id = idClientes
             }).FirstOrDefault();
 
@@ -51,17 +51,17 @@ namespace CALRAZO.Controllers
                 return Redirect("~/Home");
             }
 
-            IEnumerable<ClientePerguntaResposta> _clientesrespostasrespostas = _Conexao.Query<ClientePerguntaResposta>("select * from clientesperguntasrespostas where idclientes = @idclientes", new
+            IEnumerable<ClientePerguntaResposta> _clientesperguntasrespostas = _Conexao.Query<ClientePerguntaResposta>("select * from clientesperguntasrespostas where idclientes = @idclientes", new
             {
                 idclientes = idClientes
             });
             IEnumerable<Pergunta> perguntas = _Conexao.Query<Pergunta>("select * from perguntas where idempresas = @idempresas", new
             {
-                idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value
+                idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value
             });
             foreach (Pergunta pergunta in perguntas)
             {
-                if (_clientesrespostasrespostas == null)
+                if (_clientesperguntasrespostas == null)
                 {
                     _Conexao.Insert(new ClientePerguntaResposta()
                     {
@@ -71,7 +71,7 @@ namespace CALRAZO.Controllers
                 }
                 else
                 {
-                    ClientePerguntaResposta _clientepergunta = _clientesrespostasrespostas.Where(x => x.idperguntas == pergunta.id).FirstOrDefault();
+                    ClientePerguntaResposta _clientepergunta = _clientesperguntasrespostas.Where(x => x.idperguntas == pergunta.id).FirstOrDefault();
                     if (_clientepergunta == null || _clientepergunta.id == 0)
                     {
                         _Conexao.Insert(new ClientePerguntaResposta()
@@ -99,7 +99,7 @@ namespace CALRAZO.Controllers
                 "select * from clientesperguntasrespostas where idclientes in (select id from clientes where idempresas = @idempresas and id = @idclientes)",
                     new
                     {
-                        idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                        idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value,
                         idclientes = idClientes
                     }
             );
@@ -122,7 +122,7 @@ namespace CALRAZO.Controllers
                     return BadRequest("Erro de Inserção do Registro");
                 }
 
-                ClientePerguntaResposta _clientepergunta1 = _Conexao.Query<ClientePerguntaResposta>(
+                ClientePerguntaResposta _clienteperguntaexistente = _Conexao.Query<ClientePerguntaResposta>(
                     "select * from clientesperguntasrespostas where idclientes = @idclientes and idperguntas = @idperguntas",
                     new
                     {
@@ -130,7 +130,7 @@ namespace CALRAZO.Controllers
                         idperguntas = _clientepergunta.idperguntas
                     }
                     ).FirstOrDefault();
-                if (_clientepergunta1 != null && _clientepergunta1.id > 0)
+                if (_clienteperguntaexistente != null && _clienteperguntaexistente.id > 0)
                 {
                     return BadRequest("Pergunta já Relacionada no Cadastro do Cliente");
                 }
@@ -198,7 +198,7 @@ namespace CALRAZO.Controllers
         {
             return _Conexao.Query<Cliente>("select id from clientes where idempresas = @idempresas and id = @id", new
             {
-                idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value,
                 id = idClientes
             }).Any();
         }

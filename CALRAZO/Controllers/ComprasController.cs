@@ -33,7 +33,7 @@ namespace CALRAZO.Controllers
                 "select * from compras where idempresas = @idempresas",
                     new
                     {
-                        idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                        idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value,
                     }
             );
             return DataSourceLoader.Load(data, DTSLoadOptions);
@@ -50,7 +50,7 @@ namespace CALRAZO.Controllers
                 Compra _compra = new Compra();
 
                 JsonConvert.PopulateObject(Values, _compra);
-                if (_compra.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_compra.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
@@ -73,13 +73,13 @@ namespace CALRAZO.Controllers
             try
             {
                 Compra _compra = await _Conexao.GetAsync<Compra>(Key);
-                if (_compra.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_compra.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
                 JsonConvert.PopulateObject(Values, _compra);
                 _compra.id = Key;
-                if (_compra.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_compra.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
@@ -101,7 +101,7 @@ namespace CALRAZO.Controllers
             try
             {
                 Compra _compra = await _Conexao.GetAsync<Compra>(Key);
-                if (_compra.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_compra.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }

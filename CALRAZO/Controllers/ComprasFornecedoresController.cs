@@ -33,7 +33,7 @@ namespace CALRAZO.Controllers
                 "select * from comprasfornecedores where idempresas = @idempresas",
                     new
                     {
-                        idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                        idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value,
                     }
             );
             return DataSourceLoader.Load(data, DTSLoadOptions);
@@ -50,7 +50,7 @@ namespace CALRAZO.Controllers
                 CompraFornecedor _comprafornecedor = new CompraFornecedor();
 
                 JsonConvert.PopulateObject(Values, _comprafornecedor);
-                if (_comprafornecedor.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_comprafornecedor.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
@@ -73,13 +73,13 @@ namespace CALRAZO.Controllers
             try
             {
                 CompraFornecedor _comprafornecedor = await _Conexao.GetAsync<CompraFornecedor>(Key);
-                if (_comprafornecedor.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_comprafornecedor.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
                 JsonConvert.PopulateObject(Values, _comprafornecedor);
                 _comprafornecedor.id = Key;
-                if (_comprafornecedor.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_comprafornecedor.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
@@ -101,7 +101,7 @@ namespace CALRAZO.Controllers
             try
             {
                 CompraFornecedor _comprafornecedor = await _Conexao.GetAsync<CompraFornecedor>(Key);
-                if (_comprafornecedor.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_comprafornecedor.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }

@@ -61,14 +61,14 @@ namespace CALRAZO.Controllers
             // never listed. Without idCompras, every item of the company is returned.
             if (idCompras.HasValue)
             {
-                var e0 = await _Conexao.QueryAsync<Models.CompraItem>("select ci.* from comprasitens ci inner join compras c on c.id = ci.idcompras where c.idempresas = @idempresas and ci.idcompras = @idcompras",
+                var itensCompra = await _Conexao.QueryAsync<Models.CompraItem>("select ci.* from comprasitens ci inner join compras c on c.id = ci.idcompras where c.idempresas = @idempresas and ci.idcompras = @idcompras",
                     new { idempresas = this.User.FindFirst(ClaimTypes.NameIdentifier).Value, idcompras = idCompras });
-                return DataSourceLoader.Load((IQueryable<CompraItem>)e0.AsQueryable(), DTSLoadOptions);
+                return DataSourceLoader.Load(itensCompra.AsQueryable(), DTSLoadOptions);
             }
 
-            var e1 = await _Conexao.QueryAsync<Models.CompraItem>("select ci.* from comprasitens ci inner join compras c on c.id = ci.idcompras where c.idempresas = @idempresas",
+            var itens = await _Conexao.QueryAsync<Models.CompraItem>("select ci.* from comprasitens ci inner join compras c on c.id = ci.idcompras where c.idempresas = @idempresas",
                 new { idempresas = this.User.FindFirst(ClaimTypes.NameIdentifier).Value });
-            return DataSourceLoader.Load((IQueryable<CompraItem>)e1.AsQueryable(), DTSLoadOptions);
+            return DataSourceLoader.Load(itens.AsQueryable(), DTSLoadOptions);
         }
 
         /// <summary>
@@ -86,22 +86,22 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                CompraItem e = new CompraItem();
+                CompraItem compraItem = new CompraItem();
 
-                JsonConvert.PopulateObject(Values, e);
+                JsonConvert.PopulateObject(Values, compraItem);
 
                 // The target purchase must belong to the signed-in company before anything is
                 // written. idcompras comes from client JSON, so it cannot be trusted as scoped.
-                if (!await CompraDaEmpresa(e.idcompras))
+                if (!await CompraDaEmpresa(compraItem.idcompras))
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }
                 
-                await _Conexao.InsertAsync(e);
+                await _Conexao.InsertAsync(compraItem);
 
                 // The purchase total grows by the item's value. For example, a total of 100 with
                 // an item valued 25 becomes 125.
-                await _Conexao.ExecuteAsync("update compras set valor = valor + @valor where id = @id", new { valor = e.valor, id = e.idcompras });
+                await _Conexao.ExecuteAsync("update compras set valor = valor + @valor where id = @id", new { valor = compraItem.valor, id = compraItem.idcompras });
                 return Ok("Registro Inserido com Suscesso");
 
             }
@@ -117,36 +117,36 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                Models.CompraItem Municipio = await _Conexao.GetAsync<Models.CompraItem>(Key);
+                Models.CompraItem compraItem = await _Conexao.GetAsync<Models.CompraItem>(Key);
 
                 // This checks that the stored item belongs to the caller's company before any
                 // client values are applied. A missing Key gives a null item, which throws here
                 // and ends in BadRequest.
-                if (!await CompraDaEmpresa(Municipio.idcompras))
+                if (!await CompraDaEmpresa(compraItem.idcompras))
                 {
                     return BadRequest("Erro de Atualização do Registro");
                 }
 
                 // The stored value and purchase are kept so that the totals can follow the change.
-                decimal valorAnterior = Municipio.valor;
-                long idComprasAnterior = Municipio.idcompras;
+                decimal valorAnterior = compraItem.valor;
+                long idComprasAnterior = compraItem.idcompras;
 
-                JsonConvert.PopulateObject(Values, Municipio);
-                Municipio.id = Key;
+                JsonConvert.PopulateObject(Values, compraItem);
+                compraItem.id = Key;
 
                 // Values may carry a different idcompras, so ownership is checked again after
                 // populating. Without this check, an item could be moved into another company's
                 // purchase.
-                if (!await CompraDaEmpresa(Municipio.idcompras))
+                if (!await CompraDaEmpresa(compraItem.idcompras))
                 {
                     return BadRequest("Erro de Atualização do Registro");
                 }
 
-                await _Conexao.UpdateAsync(Municipio);
+                await _Conexao.UpdateAsync(compraItem);
 
                 // The old value leaves the old purchase's total and the new value joins the new one.
                 await _Conexao.ExecuteAsync("update compras set valor = valor - @valor where id = @id", new { valor = valorAnterior, id = idComprasAnterior });
-                await _Conexao.ExecuteAsync("update compras set valor = valor + @valor where id = @id", new { valor = Municipio.valor, id = Municipio.idcompras });
+                await _Conexao.ExecuteAsync("update compras set valor = valor + @valor where id = @id", new { valor = compraItem.valor, id = compraItem.idcompras });
 
                 return Ok("Registro Atualizado com Sucesso");
             }

@@ -50,7 +50,7 @@ namespace CALRAZO.Controllers
             TreinoGrupo treinoGrupo = _Conexao.Get<TreinoGrupo>(idTreinosGrupos); 
             Treino treino = _Conexao.Query<Treino>("select * from treinos where idempresas = @idempresas and id = @id",
             new {
-                idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                idempresas = User.FindFirst(ClaimTypes.NameIdentifier).Value,
                 id = treinoGrupo?.idtreinos
             }).FirstOrDefault();
 
@@ -75,7 +75,7 @@ namespace CALRAZO.Controllers
             }
             IEnumerable<Treino> treinos = await _Conexao.QueryAsync<Treino>("select * from treinos where idempresas = @idempresas and id = @id",
             new {
-                idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value,
+                idempresas = User.FindFirst(ClaimTypes.NameIdentifier).Value,
                 id = treinoGrupo.idtreinos
             });
             return treinos.FirstOrDefault() != null;

@@ -15,7 +15,7 @@ namespace CALRAZO.Controllers
 
        public ImcController(IConfiguration Config)
         {
-            _Conexao = new MySqlConnection(Config.GetConnectionString("Conexao")); ;
+            _Conexao = new MySqlConnection(Config.GetConnectionString("Conexao"));
         }
 
         [HttpGet]

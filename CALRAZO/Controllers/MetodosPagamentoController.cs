@@ -41,7 +41,7 @@ namespace CALRAZO.Controllers
 
             IEnumerable<MetodoPagamento> _MetodoPagamento = await _Conexao.QueryAsync<MetodoPagamento>("select * from metodospagamento where idempresas = @idempresas",
             new {
-                idempresas = User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value
+                idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value
             });
 
             return DataSourceLoader.Load(_MetodoPagamento.AsQueryable(), DTSLoadOptions);
@@ -52,7 +52,7 @@ namespace CALRAZO.Controllers
         {
             
             MetodoPagamento _MetodoPagamento = await _Conexao.GetAsync<MetodoPagamento>(Id);
-            if (_MetodoPagamento != null && _MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return null;
+            if (_MetodoPagamento != null && _MetodoPagamento.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return null;
             
             return _MetodoPagamento;
         }
@@ -64,7 +64,7 @@ namespace CALRAZO.Controllers
                 {
                     MetodoPagamento _MetodoPagamento = new MetodoPagamento();
                     JsonConvert.PopulateObject(Values, _MetodoPagamento);
-                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                     {
                         return BadRequest("Erro de Inserção do Registro");
                     }
@@ -84,7 +84,7 @@ namespace CALRAZO.Controllers
                 try
                 {
                     MetodoPagamento _MetodoPagamento = await _Conexao.GetAsync<MetodoPagamento>(Key);
-                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                     {
                         return BadRequest("Erro de Inserção do Registro");
                     }
@@ -92,7 +92,7 @@ namespace CALRAZO.Controllers
                     JsonConvert.PopulateObject(Values, _MetodoPagamento);
                     _MetodoPagamento.id = Key;
                     
-                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                    if (_MetodoPagamento.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                     {
                         return BadRequest("Erro de Inserção do Registro");
                     }
@@ -112,7 +112,7 @@ namespace CALRAZO.Controllers
             try
             {
                 MetodoPagamento _MetodoPagamento = await _Conexao.GetAsync<MetodoPagamento>(Key);
-                if (_MetodoPagamento.idempresas.ToString() != User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value)
+                if (_MetodoPagamento.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value)
                 {
                     return BadRequest("Erro de Inserção do Registro");
                 }

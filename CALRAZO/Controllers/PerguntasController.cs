@@ -24,7 +24,7 @@ namespace CALRAZO.Controllers
         [HttpGet]
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions)
         {
-            var Lista = await _Conexao.QueryAsync<Pergunta>("select * from perguntas where idempresas = @idempresas", new { idempresas = (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value});
+            var Lista = await _Conexao.QueryAsync<Pergunta>("select * from perguntas where idempresas = @idempresas", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
 
             return DataSourceLoader.Load(Lista.AsQueryable(), DTSLoadOptions);
         }
@@ -36,7 +36,7 @@ namespace CALRAZO.Controllers
             {
                 var Registro = new CALRAZO.Models.Pergunta();
                 JsonConvert.PopulateObject(Values, Registro);
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.InsertAsync<CALRAZO.Models.Pergunta>(Registro);
 
@@ -54,10 +54,10 @@ namespace CALRAZO.Controllers
             try
             {
                 var Registro = await _Conexao.GetAsync<CALRAZO.Models.Pergunta>(Key);
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
                 JsonConvert.PopulateObject(Values, Registro);
                 Registro.id = Key;
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.UpdateAsync<CALRAZO.Models.Pergunta>(Registro);
 
@@ -75,7 +75,7 @@ namespace CALRAZO.Controllers
             try
             {
                 var Registro = await _Conexao.GetAsync<CALRAZO.Models.Pergunta>(Key);
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.DeleteAsync<CALRAZO.Models.Pergunta>(Registro);
 

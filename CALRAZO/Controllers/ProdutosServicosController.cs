@@ -24,7 +24,7 @@ namespace CALRAZO.Controllers
         [HttpGet]
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions)
         {
-            var Lista = await _Conexao.QueryAsync<ProdutoServico>("select * from produtosservicos where idempresas = @idempresas", new { idempresas = (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value});
+            var Lista = await _Conexao.QueryAsync<ProdutoServico>("select * from produtosservicos where idempresas = @idempresas", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
 
             return DataSourceLoader.Load(Lista.AsQueryable(), DTSLoadOptions);
         }
@@ -33,7 +33,7 @@ namespace CALRAZO.Controllers
         public async Task<object> GetId([FromQuery] Int64 Id)
         {
             var Registro = await _Conexao.GetAsync<CALRAZO.Models.ProdutoServico>(Id);
-            if (Registro != null && Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return null;
+            if (Registro != null && Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return null;
 
             return Registro;
         }
@@ -45,7 +45,7 @@ namespace CALRAZO.Controllers
             {
                 var Registro = new CALRAZO.Models.ProdutoServico();
                 JsonConvert.PopulateObject(Values, Registro);
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.InsertAsync<CALRAZO.Models.ProdutoServico>(Registro);
 
@@ -63,10 +63,10 @@ namespace CALRAZO.Controllers
             try
             {
                 var Registro = await _Conexao.GetAsync<CALRAZO.Models.ProdutoServico>(Key);
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
                 JsonConvert.PopulateObject(Values, Registro);
                 Registro.id = Key;
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.UpdateAsync<CALRAZO.Models.ProdutoServico>(Registro);
 
@@ -84,7 +84,7 @@ namespace CALRAZO.Controllers
             try
             {
                 var Registro = await _Conexao.GetAsync<CALRAZO.Models.ProdutoServico>(Key);
-                if (Registro.idempresas.ToString() != (String) User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value) return BadRequest("Erro de Inserção do Registro"); 
+                if (Registro.idempresas.ToString() != User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value) return BadRequest("Erro de Inserção do Registro"); 
 
                 await _Conexao.DeleteAsync<CALRAZO.Models.ProdutoServico>(Registro);
 

@@ -89,14 +89,14 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                var ClienteHistorico = _Conexao.Get<CALRAZO.Models.Empresa>(User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value);
+                var empresa = _Conexao.Get<CALRAZO.Models.Empresa>(User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value);
                 var sourceDieta = new JsonDataSource();
                 sourceDieta.Name = "jsonDataSource2"; 
-                sourceDieta.JsonSource = new UriJsonSource(new Uri($"{Request.Scheme}://{Request.Host}/Reports/GetDietaReport?Token={User.FindFirst("http://schemas.microsoft.com/ws/2008/06/identity/claims/serialnumber").Value}&idClientesHistoricos={idClientesHistoricos}"));
+                sourceDieta.JsonSource = new UriJsonSource(new Uri($"{Request.Scheme}://{Request.Host}/Reports/GetDietaReport?Token={User.FindFirst(System.Security.Claims.ClaimTypes.SerialNumber).Value}&idClientesHistoricos={idClientesHistoricos}"));
                 sourceDieta.Fill();
                 sourceDieta.RootElement = "";
 
-                var Logotipo = $"{Request.Scheme}://{Request.Host}//imagens//" + ClienteHistorico.pathlogo;
+                var Logotipo = $"{Request.Scheme}://{Request.Host}//imagens//" + empresa.pathlogo;
 
                 var Report = new CALRAZO.Reports.Dieta(Logotipo);
                 Report.DataSource = sourceDieta;
@@ -116,14 +116,14 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                var ClienteHistorico = _Conexao.Get<CALRAZO.Models.Empresa>(User.FindFirst("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/nameidentifier").Value);
+                var empresa = _Conexao.Get<CALRAZO.Models.Empresa>(User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value);
                 JsonDataSource sourceTreino = new JsonDataSource();
                 sourceTreino.Name = "jsonDataSource2"; 
-                sourceTreino.JsonSource = new UriJsonSource(new Uri($"{Request.Scheme}://{Request.Host}/Reports/GetTreinoReport?Token={User.FindFirst("http://schemas.microsoft.com/ws/2008/06/identity/claims/serialnumber").Value}&idClientesHistoricos={idClientesHistoricos}"));
+                sourceTreino.JsonSource = new UriJsonSource(new Uri($"{Request.Scheme}://{Request.Host}/Reports/GetTreinoReport?Token={User.FindFirst(System.Security.Claims.ClaimTypes.SerialNumber).Value}&idClientesHistoricos={idClientesHistoricos}"));
                 sourceTreino.Fill();
                 sourceTreino.RootElement = "";
 
-                var Logotipo = $"{Request.Scheme}://{Request.Host}//imagens//" + ClienteHistorico.pathlogo;
+                var Logotipo = $"{Request.Scheme}://{Request.Host}//imagens//" + empresa.pathlogo;
 
                 var Report = new CALRAZO.Reports.Treino(Logotipo);
                 Report.DataSource = sourceTreino;

@@ -37,8 +37,7 @@ namespace CALRAZO.Controllers
         [HttpGet]
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions) {
 
-            IEnumerable<Resposta> temp = await _Conexao.GetAllAsync<Resposta>();
-            var lista = temp;
+            var lista = await _Conexao.GetAllAsync<Resposta>();
             return DataSourceLoader.Load(lista.AsQueryable(), DTSLoadOptions);
 
         }

@@ -37,8 +37,7 @@ namespace CALRAZO.Controllers
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions)
         {
 
-            IEnumerable<Taco> temp = await _Conexao.GetAllAsync<Taco>();
-            var lista = temp;
+            var lista = await _Conexao.GetAllAsync<Taco>();
             return DataSourceLoader.Load(lista.AsQueryable(), DTSLoadOptions);
 
         }
@@ -120,8 +119,7 @@ namespace CALRAZO.Controllers
             IEnumerable<Taco> lista = null;
             if (DTSLoadOptions.Filter != null && DTSLoadOptions.Filter.Count > 0)
             {
-                IEnumerable<Taco> temp = await _Conexao.GetAllAsync<Taco>();
-                lista = temp;
+                lista = await _Conexao.GetAllAsync<Taco>();
                 lista = DataSourceLoader.Load(lista.AsQueryable(), DTSLoadOptions).data as IEnumerable<Taco>;
             }
             return lista;

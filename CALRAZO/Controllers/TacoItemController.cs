@@ -37,8 +37,7 @@ namespace CALRAZO.Controllers
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions)
         {
 
-            IEnumerable<TacoItem> temp = await _Conexao.GetAllAsync<TacoItem>();
-            var lista = temp;
+            var lista = await _Conexao.GetAllAsync<TacoItem>();
             return DataSourceLoader.Load(lista.AsQueryable(), DTSLoadOptions);
 
         }

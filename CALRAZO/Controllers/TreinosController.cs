@@ -37,8 +37,7 @@ namespace CALRAZO.Controllers
         [HttpGet]
         public async Task<object> Get([FromQuery] DataSourceLoadOptions DTSLoadOptions) {
 
-            IEnumerable<Treino> temp = await _Conexao.QueryAsync<Treino>("select * from treinos where idempresas = @idempresas", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
-            var lista = temp;
+            var lista = await _Conexao.QueryAsync<Treino>("select * from treinos where idempresas = @idempresas", new { idempresas = User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value });
             return DataSourceLoader.Load(lista.AsQueryable(), DTSLoadOptions);
 
         }

@@ -46,10 +46,10 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                TreinoGrupo Filtro = new TreinoGrupo();
-                JsonConvert.PopulateObject(Values, Filtro);
-                if (!await TreinoDaEmpresa(Filtro.idtreinos)) {return BadRequest("Erro de Inserção do Registro");}
-                await _Conexao.InsertAsync<TreinoGrupo> (Filtro);
+                TreinoGrupo treinoGrupo = new TreinoGrupo();
+                JsonConvert.PopulateObject(Values, treinoGrupo);
+                if (!await TreinoDaEmpresa(treinoGrupo.idtreinos)) {return BadRequest("Erro de Inserção do Registro");}
+                await _Conexao.InsertAsync<TreinoGrupo> (treinoGrupo);
                 return Ok("Registro Inserido com Suscesso");
             }
             catch (Exception Erro)
@@ -63,11 +63,11 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                TreinoGrupo Filtro = await _Conexao.QueryFirstOrDefaultAsync<TreinoGrupo> ("select * from treinosgrupos where id = @id and idtreinos in (select id from treinos where idempresas = @idempresas)", new {id = Key, idempresas = this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
-                JsonConvert.PopulateObject(Values, Filtro);
-                Filtro.id = Key;
-                if (!await TreinoDaEmpresa(Filtro.idtreinos)) {return BadRequest("Erro de Atualização do Registro");}
-                await _Conexao.UpdateAsync<TreinoGrupo> (Filtro);
+                TreinoGrupo treinoGrupo = await _Conexao.QueryFirstOrDefaultAsync<TreinoGrupo> ("select * from treinosgrupos where id = @id and idtreinos in (select id from treinos where idempresas = @idempresas)", new {id = Key, idempresas = this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
+                JsonConvert.PopulateObject(Values, treinoGrupo);
+                treinoGrupo.id = Key;
+                if (!await TreinoDaEmpresa(treinoGrupo.idtreinos)) {return BadRequest("Erro de Atualização do Registro");}
+                await _Conexao.UpdateAsync<TreinoGrupo> (treinoGrupo);
                 return Ok("Registro Atualizado com Sucesso");
             }
             catch
@@ -81,8 +81,8 @@ namespace CALRAZO.Controllers
         {
             try
             {
-                TreinoGrupo Filtro = await _Conexao.QueryFirstOrDefaultAsync<TreinoGrupo> ("select * from treinosgrupos where id = @id and idtreinos in (select id from treinos where idempresas = @idempresas)", new {id = Key, idempresas = this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
-                await _Conexao.DeleteAsync<TreinoGrupo> (Filtro);
+                TreinoGrupo treinoGrupo = await _Conexao.QueryFirstOrDefaultAsync<TreinoGrupo> ("select * from treinosgrupos where id = @id and idtreinos in (select id from treinos where idempresas = @idempresas)", new {id = Key, idempresas = this.User.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier).Value});
+                await _Conexao.DeleteAsync<TreinoGrupo> (treinoGrupo);
                 return Ok("Registro Excluído com Sucesso");
             }
             catch

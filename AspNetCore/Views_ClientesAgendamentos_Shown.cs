@@ -25,10 +25,6 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
 
 #line default
 #line hidden
-using System.Threading.Tasks;
-using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.Rendering;
-using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using DevExtreme.AspNet.Mvc;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"8f3bc98df045aaaee966d28079379467d14aff9e", @"/Views/ClientesAgendamentos/Shown.cshtml")]

@@ -46,7 +46,7 @@ using DevExtreme.AspNet.Mvc;
     ViewData["Title"] = "Financeiro do Cliente";
     // The view bag entry must carry valorPago, valorDevido and valorSaldo, which are read further
     // down. Member access on a null dynamic value throws, so a missing entry stops the render.
-    var data = @ViewBag.FinanceiroDTO;
+    var data = ViewBag.FinanceiroDTO;
 
 #line default
 #line hidden

@@ -4,7 +4,6 @@ using Dapper;
 using Dapper.Contrib.Extensions;
 using CALRAZO.Models.DTO;
 using CALRAZO.Models;
-using CALRAZO.Models;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using System;

@@ -3,7 +3,6 @@ using DevExtreme.AspNet.Mvc;
 using Dapper;
 using Dapper.Contrib.Extensions;
 using CALRAZO.Models;
-using CALRAZO.Models;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using System;
